@@ -27,14 +27,14 @@ public class BeginningSequence : MonoBehaviour
 	/// </summary>
 	public static void ClearCombatants()
 	{
-		FileStream f = new FileStream(Application.persistentDataPath + "\\OPN.cdn", FileMode.Create);
+		FileStream f = new FileStream(Application.persistentDataPath + "/OPN.cdn", FileMode.Create);
 		BinaryWriter WrFile = new BinaryWriter(f);
 		WrFile.Close();
 		f.Close();
 	}
 	public void LoadPastCombatants()
 	{
-		FileStream f = new FileStream(Application.persistentDataPath + "\\OPN.cdn", FileMode.OpenOrCreate);
+		FileStream f = new FileStream(Application.persistentDataPath + "/OPN.cdn", FileMode.OpenOrCreate);
 		BinaryReader RdFile = new BinaryReader(f);
 		ParticipatingCombatants = new List<GameObject>();
 		// An empty file (just created by OpenOrCreate) holds no count, so reading stops here and
@@ -88,7 +88,7 @@ public class BeginningSequence : MonoBehaviour
 	/// </summary>
 	public void SaveCombatants()
 	{
-		FileStream f = new FileStream(Application.persistentDataPath+"\\OPN.cdn", FileMode.Create);
+		FileStream f = new FileStream(Application.persistentDataPath + "/OPN.cdn", FileMode.Create);
 		BinaryWriter WrFile = new BinaryWriter(f);
 		WrFile.Write(System.Convert.ToInt32(ParticipatingCombatants.Count));
 		for(int i=0; i<ParticipatingCombatants.Count;i++)
@@ -113,7 +113,7 @@ public class BeginningSequence : MonoBehaviour
 	{
 		SpawnedAGuyThisTime = true;
 		BattleClasses combat = bc;
-		if(combat == BattleClasses.None)
+		if(combat == BattleClasses.WHOCAREZ)
 			combat = (BattleClasses)(Random.Range(1,4));
 		GameObject CombatObj = null;
 		if(combat == BattleClasses.Mage)

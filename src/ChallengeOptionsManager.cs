@@ -440,7 +440,7 @@ public static class GlobalChallenge
         {
 
             // FileMode.Create truncates the file to zero length, which erases all saved results.
-            FileStream fs = new FileStream(Application.persistentDataPath + "\\CDN.cdn", FileMode.Create);
+            FileStream fs = new FileStream(Application.persistentDataPath + "/CDN.cdn", FileMode.Create);
             BinaryWriter bw = new BinaryWriter(fs);
 
             bw.Close();
@@ -457,7 +457,7 @@ public static class GlobalChallenge
         if (String.IsNullOrEmpty(PlayerResources.ThePlayNames[Players.Woarn]))
         {
 
-            FileStream fs = new FileStream(Application.persistentDataPath + "\\CDN.cdn", FileMode.Create);
+            FileStream fs = new FileStream(Application.persistentDataPath + "/CDN.cdn", FileMode.Create);
             BinaryWriter bw = new BinaryWriter(fs);
 
             // Each record is three Int32s (12 bytes) in the order ChallengeResults(BinaryReader)
@@ -477,7 +477,7 @@ public static class GlobalChallenge
         if (String.IsNullOrEmpty(PlayerResources.ThePlayNames[Players.Woarn]))
         {
 
-            FileStream fs = new FileStream(Application.persistentDataPath + "\\CDN.cdn", FileMode.OpenOrCreate);
+            FileStream fs = new FileStream(Application.persistentDataPath + "/CDN.cdn", FileMode.OpenOrCreate);
             BinaryReader br = new BinaryReader(fs);
 
             // A file whose length is not a multiple of 12 makes the final read throw

@@ -29,7 +29,7 @@ public class CharacterRegister : MonoBehaviour {
 	/// </summary>
 	void OnEnable()
 	{
-		if(PlayerResources.GetPlayerTeam(MahPlayer) != Teams.Neutral)
+		if(PlayerResources.GetPlayerTeam(MahPlayer) != Teams.None)
 		{
 			MahTeamChoser.GetComponent<TeamChooser>().CurrentTeam = (int)PlayerResources.GetPlayerTeam(MahPlayer);
 		}

@@ -104,7 +104,7 @@ public static class PlayerzDataManag
     {
         // OpenOrCreate lets the first run start from an empty file; records are read back to back
         // until the end of the stream.
-        FileStream fs = new FileStream(Application.persistentDataPath + "\\PDN.cdn", FileMode.OpenOrCreate);
+        FileStream fs = new FileStream(Application.persistentDataPath + "/PDN.cdn", FileMode.OpenOrCreate);
         BinaryReader br = new BinaryReader(fs);
 
         Playerz = new Dictionary<string, PlayerzData>();
@@ -122,7 +122,7 @@ public static class PlayerzDataManag
     public static void SavePlayerData()
     {
         // Create truncates the file, so every profile is written again each time.
-        FileStream fs = new FileStream(Application.persistentDataPath + "\\PDN.cdn", FileMode.Create);
+        FileStream fs = new FileStream(Application.persistentDataPath + "/PDN.cdn", FileMode.Create);
         BinaryWriter bw = new BinaryWriter(fs);
 
         for (int file = 0; file < Playerz.Keys.Count; ++file)

@@ -20,7 +20,7 @@ public class TeamChooser : MonoBehaviour {
     public GameObject SelectorRight;
 
     private void CheckWithPlayerResources() {
-        if (PlayerResources.GetPlayerStatus(MahPlayer) != PlayerStatus.NotPlaying) {
+        if (PlayerResources.GetPlayerStatus(MahPlayer) != PlayerStatus.NotIn) {
             Teams t = PlayerResources.GetPlayerTeam(MahPlayer);
             // Assumes the Teams value equals the TeamColor index.
             CurrentTeam = (int)t;

@@ -468,7 +468,7 @@ public class TimeWar : MonoBehaviour {
                     
                         PlayerArray[X].GetComponent<PlayerManager>().PlayerSelecting = false;
                         RR[Round - 1].Randomed[X] = false;
-                        if (PlayerArray[X].GetComponent<PlayerManager>().LastPlayerBattleSelection == BattleClasses.None || YeAllMightyArenaOptions.SelMod == SelectionModes.AllRandom)
+                        if (PlayerArray[X].GetComponent<PlayerManager>().LastPlayerBattleSelection == BattleClasses.WHOCAREZ || YeAllMightyArenaOptions.SelMod == SelectionModes.AllRandom)
                         {
                             RR[Round - 1].Randomed[X] = true;
 

@@ -18,7 +18,7 @@ public static SelectionModes SelMod;
 {
 	// OpenOrCreate makes an empty file on first run, and an empty file leaves the defaults
 	// unchanged.
-	FileStream rw = new FileStream(Application.persistentDataPath + "\\ADN.cdn",FileMode.OpenOrCreate);
+	FileStream rw = new FileStream(Application.persistentDataPath + "/ADN.cdn",FileMode.OpenOrCreate);
 	BinaryReader binRed = new BinaryReader(rw);
 	byte[] ReadRead;
 		if (binRed.BaseStream.Position != binRed.BaseStream.Length)
@@ -44,7 +44,7 @@ public static void SaveOrptions ()
 {
 	
 	// Create truncates the file, so the old contents are always replaced by exactly 8 bytes.
-	FileStream rw = new FileStream(Application.persistentDataPath + "\\ADN.cdn",FileMode.Create);
+	FileStream rw = new FileStream(Application.persistentDataPath + "/ADN.cdn",FileMode.Create);
 	BinaryWriter binRed = new BinaryWriter(rw);
 	byte[] ReroadWrite = new byte[8];
 	ReroadWrite[0]=(byte)VictoryPoints;
