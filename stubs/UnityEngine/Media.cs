@@ -37,14 +37,21 @@ namespace UnityEngine
 			}
 		}
 
-		public void SetTrigger(string name) { parameters[name] = true; Changed(name); }
+		/// <summary>A trigger stays set until reset; its clips start when it is set anew.</summary>
+		public void SetTrigger(string name)
+		{
+			bool was = GetBool(name);
+			parameters[name] = true;
+			if (!was) { Changed(name); }
+		}
 		public void ResetTrigger(string name) { parameters[name] = false; }
 		public void SetBool(string name, bool value)
 		{
-			bool was = parameters.ContainsKey(name) && (bool)parameters[name];
+			bool was = GetBool(name);
 			parameters[name] = value;
 			if (value && !was) { Changed(name); }
 		}
+		bool GetBool(string name) { return parameters.ContainsKey(name) && (bool)parameters[name]; }
 		public void SetInteger(string name, int value)
 		{
 			bool same = parameters.ContainsKey(name) && (int)parameters[name] == value;

@@ -14,7 +14,16 @@ namespace UnityEngine
 		internal bool destroyed;
 		string objectName = string.Empty;
 
-		public string name { get { return objectName; } set { objectName = value; } }
+		/// <summary>A component's name is its object's.</summary>
+		public string name
+		{
+			get { return this is Component ? ((Component)this).go.name : objectName; }
+			set
+			{
+				if (this is Component) { ((Component)this).go.name = value; }
+				else { objectName = value; }
+			}
+		}
 
 		/// <summary>Destroyed, or part of a destroyed object.</summary>
 		internal virtual bool Dead { get { return destroyed; } }

@@ -176,6 +176,8 @@ namespace UnityEngine
 			}
 			List<Collider2D> all = Colliders();
 			Rigidbody2D[] bodies = all.ConvertAll(c => c.Body).ToArray();
+			Vector2[] mins = new Vector2[all.Count], maxs = new Vector2[all.Count];
+			for (int i = 0; i < all.Count; i++) { all[i].Bounds(out mins[i], out maxs[i]); }
 			HashSet<long> now = new HashSet<long>();
 			List<Collider2D[]> entered = new List<Collider2D[]>(), stayed = new List<Collider2D[]>();
 			for (int i = 0; i < all.Count; i++)
@@ -183,6 +185,7 @@ namespace UnityEngine
 				for (int j = i + 1; j < all.Count; j++)
 				{
 					if ((bodies[i] == null && bodies[j] == null) || (bodies[i] != null && ReferenceEquals(bodies[i], bodies[j]))) { continue; }
+					if (mins[i].x > maxs[j].x || mins[j].x > maxs[i].x || mins[i].y > maxs[j].y || mins[j].y > maxs[i].y) { continue; }
 					if (!Overlap(all[i], all[j])) { continue; }
 					Collider2D a = all[i].Id < all[j].Id ? all[i] : all[j];
 					Collider2D b = ReferenceEquals(a, all[i]) ? all[j] : all[i];

@@ -1,0 +1,9 @@
+namespace Example
+{
+	public static class Arena
+	{
+		public static void Register()
+		{
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace Example
+{
+	public static class Challenges
+	{
+		public static void Register()
+		{
+		}
+	}
+}

@@ -1,0 +1,9 @@
+namespace Example
+{
+	public static class Intro
+	{
+		public static void Register()
+		{
+		}
+	}
+}

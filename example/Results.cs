@@ -1,0 +1,9 @@
+namespace Example
+{
+	public static class Results
+	{
+		public static void Register()
+		{
+		}
+	}
+}
