@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
+using System.Runtime.Loader;
 using UnityEngine;
 
 namespace Example
@@ -35,16 +36,23 @@ namespace Example
 		public static void Fresh()
 		{
 			Host.Reset();
+			// The runtime runs a type initialiser once only, so the values the game's static
+			// initialisers give are read from a second, untouched copy of its assembly.
+			AssemblyLoadContext copy = new AssemblyLoadContext("fresh", true);
+			Assembly fresh = copy.LoadFromAssemblyPath(typeof(TimeWar).Assembly.Location);
 			foreach (Type t in typeof(TimeWar).Assembly.GetTypes())
 			{
 				if (t.IsGenericTypeDefinition) { continue; }
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+				foreach (FieldInfo f in t.GetFields(Statics))
 				{
-					if (!f.IsLiteral && !f.IsInitOnly) { f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null); }
+					if (f.IsLiteral || f.IsInitOnly) { continue; }
+					object v = f.FieldType.IsValueType ? fresh.GetType(t.FullName).GetField(f.Name, Statics).GetValue(null) : null;
+					f.SetValue(null, f.FieldType.IsEnum ? Enum.ToObject(f.FieldType, Convert.ToInt64(v)) : v);
 				}
-				if (t.TypeInitializer != null) { t.TypeInitializer.Invoke(null, null); }
 			}
+			copy.Unload();
 		}
+		const BindingFlags Statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
 
 		/// <summary>Runs from scene 0 for the given seconds, or until the game quits.</summary>
 		public void Run(IEnumerable<string> script, float seconds)

@@ -72,10 +72,13 @@ namespace UnityEngine
 			World.Step();
 			if (World.NextLevel >= 0 || World.NextLevelName != null)
 			{
-				int next = World.NextLevelName != null ? indexes[World.NextLevelName] : World.NextLevel;
+				string asked = World.NextLevelName ?? World.NextLevel.ToString();
+				int next = World.NextLevelName != null && indexes.ContainsKey(asked) ? indexes[asked] : World.NextLevel;
 				World.NextLevel = -1;
 				World.NextLevelName = null;
-				Load(next);
+				// A scene not in the build: an error, and the scene goes on, as in the engine.
+				if (builders.ContainsKey(next)) { Load(next); }
+				else { World.Report(new ArgumentException("scene " + asked + " is not in the build"), "Application.LoadLevel"); }
 			}
 			return !World.QuitAsked;
 		}
