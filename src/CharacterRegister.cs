@@ -229,6 +229,7 @@ public class CharacterRegister : MonoBehaviour {
 			case PlayerStatus.Waiting:
 				GetComponent<AudioSource>().clip = Bark;
 				GetComponent<AudioSource>().Play();
+				MahTeamChoser.GetComponent<TeamChooser>().RelinquishColorChoice();
 				SetStatus(PlayerStatus.Choosing);
 				break;
 			case PlayerStatus.Naming:

@@ -129,9 +129,9 @@ public class NameSignIn : MonoBehaviour {
 			if(SelIndex==3 && !string.IsNullOrEmpty(work) && !PlayerzDataManag.PlayerExists(work))
 			{
 				PlayerzDataManag.AddPlayer(work);
-				CurName=work;
 				CreateNew=false;
 				DisableCreateNew();
+				CurName=work;
 				AcceptedLetsGo();
 			}else
 			if(SelIndex<3)
