@@ -1,9 +1,146 @@
+using UnityEngine;
+
 namespace Example
 {
+	/// <summary>
+	/// Scenes 3 to 5, the arenas the menu's arena option lists: TimeWar with the four spawns
+	/// (PlayerManagers), the screen furniture (Hud), the hill and the crown; the flags come from
+	/// PlayerManager.EnableFlag. Prints "round" (number and stage) as the match goes.
+	/// </summary>
 	public static class Arena
 	{
 		public static void Register()
 		{
+			Host.Scene(3, "Courtyard", () => Build(3));
+			Host.Scene(4, "Moat", () => Build(4));
+			Host.Scene(5, "Crypt", () => Build(5));
+		}
+
+		static void Build(int arena)
+		{
+			GameObject root = Make.Obj("Stage");
+			GameObject gui = Make.Obj("GUI");
+			GameObject tw = Make.Obj("TimeWar");
+			tw.AddComponent<AudioSource>();
+			TimeWar war = tw.AddComponent<TimeWar>();
+			war.GUIBOX = Make.Obj("GUIBOX", gui);
+			war.BlankScoreBoard = Make.Prefab(Hud.ScoreBoard(null));
+			war.BlankAbilityBox = Make.Prefab(Hud.AbilityBox(null));
+			war.Clock = Hud.Clock(gui);
+			war.SelectionPrompt = Hud.Selection(gui);
+			war.Pause = Hud.Pause(gui);
+			war.LevelMusic = Make.Clip("LevelMusic");
+			war.VictoryMusic = Make.Clip("VictoryMusic");
+			war.SuddenDeathSound = Make.Clip("SuddenDeathSound");
+			war.SuddenDeathMusic = Make.Clip("SuddenDeathMusic");
+			war.QuickRoundSound = Make.Clip("QuickRoundSound");
+
+			// Left spawns face right (1), right ones left (3).
+			war.PlayerArray = new GameObject[4];
+			GameObject selectDust = Fighters.Dust("SelectDust");
+			for (int i = 0; i < 4; i++)
+			{
+				GameObject spawn = Make.Shown("Spawn" + (i + 1), root, i % 2 == 0 ? -0.8f : 0.8f, i < 2 ? 0.4f : -0.4f);
+				Make.Box(spawn, 0.2f, 0.2f);
+				PlayerManager p = spawn.AddComponent<PlayerManager>();
+				p.PlayerID = i;
+				p.FacingDirection = i % 2 == 0 ? 1 : 3;
+				p.SelectDust = selectDust;
+				war.PlayerArray[i] = spawn;
+			}
+
+			war.KingOHillPts = new[] { Hill(root) };
+			war.Crown = Make.Shown("Crown", root);
+			Make.Circle(war.Crown, 0.06f);
+			CanBePickedUp crown = war.Crown.AddComponent<CanBePickedUp>();
+			crown.ScoreOnHold = true;
+			crown.ScoreLength = 3f;
+			crown.OffSetAmnt = new Vector3(0, 0.12f, 0);
+			crown.Shado = Make.Shown("CrownShadow", war.Crown);
+			Fighters.Scorer(war.Crown);
+			war.Crown.SetActive(false);
+
+			// Stage props per arena come here: Props.Place(arena, root);
+			if (arena == 5) { Trial(root); }
+			Watch.Add(tw, "round", () => TimeWar.Round + " " + war.BattleStage);
+		}
+
+		/// <summary>The hill: standing in its box alone scores every TeamScoreLength seconds.</summary>
+		static GameObject Hill(GameObject root)
+		{
+			GameObject h = Make.Obj("Hill", root);
+			Make.Box(h, 0.48f, 0.48f);
+			h.AddComponent<AudioSource>();
+			Hill hill = h.AddComponent<Hill>();
+			hill.Enter = Make.Clip("HillEnter");
+			hill.Contested = Make.Clip("HillContested");
+			hill.TopBorder = Make.Shown("HillTop", h);
+			hill.BottomBorder = Make.Shown("HillBottom", h);
+			hill.LeftBorder = Make.Shown("HillLeft", h);
+			hill.RightBorder = Make.Shown("HillRight", h);
+			hill.Zone = Make.Shown("HillZone", h);
+			Fighters.Scorer(h);
+			h.SetActive(false);
+			return h;
+		}
+
+		/// <summary>
+		/// One of each prop the fighters' own actions need, in the third arena until the props
+		/// come: a boulder in the top lane for the knight's dash, water for the bridge and for
+		/// drowning, a warp and a spike button whose trap sits on the second spawn.
+		/// </summary>
+		static void Trial(GameObject root)
+		{
+			GameObject boulder = Make.Shown("Boulder", root, -0.45f, 0.4f);
+			Make.Box(boulder, 0.16f, 0.16f, false);
+			boulder.AddComponent<AudioSource>();
+			boulder.AddComponent<Boulder>();
+			Watch.Add(boulder, "boulder", () => boulder.GetComponent<BoxCollider2D>().isTrigger ? "broken" : "whole");
+
+			GameObject water = Make.Shown("Water", root, -0.5f, -0.4f);
+			water.tag = "Water";
+			water.GetComponent<SpriteRenderer>().enabled = false;
+			Make.Box(water, 0.24f, 0.24f, false);
+			water.AddComponent<AudioSource>();
+			WaterSection w = water.AddComponent<WaterSection>();
+			w.KillDust = Fighters.Dust("DrownDust");
+			Watch.Add(water, "water", () => water.GetComponent<BoxCollider2D>().isTrigger ? "bridge" : "water");
+
+			GameObject warp = Make.Shown("Warp", root, 0.3f, -0.4f);
+			warp.tag = "Warp";
+			Make.Box(warp, 0.16f, 0.16f);
+			warp.AddComponent<Animator>();
+			warp.AddComponent<AudioSource>();
+			Warp to = warp.AddComponent<Warp>();
+			to.WarpLocation = Make.Obj("WarpLocation", root, 0.3f, 0.9f);
+			to.WarpDustern = Make.Shown("WarpDustern", warp);
+			GameObject orb = Fighters.Dust("WarpOrb");
+			orb.AddComponent<SetDusterColors>();
+			to.WarpOrb = orb;
+			Watch.Add(warp, "warps", () => warp.GetComponent<AudioSource>().Plays.ToString());
+
+			GameObject trap = Make.Obj("SpikeTrap", root, 0.8f, 0.4f);
+			Make.Shown("Spikes", trap);
+			trap.AddComponent<AudioSource>();
+			SpikeTrap spikes = trap.AddComponent<SpikeTrap>();
+			spikes.KillDust = Fighters.Dust("KillDust");
+			Animator jut = trap.AddComponent<Animator>();
+			jut.When("Tripped", 0.2f, g => g.GetComponent<SpikeTrap>().Spiking = true);
+			jut.When("Tripped", 0.8f, g =>
+			{
+				g.GetComponent<SpikeTrap>().Spiking = false;
+				g.GetComponent<Animator>().ResetTrigger("Tripped");
+			});
+			Watch.Add(trap, "spikes", () => spikes.Spiking ? "up" : "down");
+
+			GameObject button = Make.Shown("SpikeButton", root, -0.8f, 0.2f);
+			button.tag = "SpikeTrap";
+			Make.Box(button, 0.12f, 0.12f);
+			button.AddComponent<AudioSource>();
+			SpikeButton press = button.AddComponent<SpikeButton>();
+			press.MahTrap = new[] { trap };
+			press.Up = Make.Sprite("SpikeButtonUp");
+			press.Down = Make.Sprite("SpikeButtonDown");
 		}
 	}
 }

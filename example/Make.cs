@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
 namespace Example
@@ -110,6 +111,12 @@ namespace Example
 			t.LineHeight = 0.12f;
 			t.StartString = start;
 			return t;
+		}
+
+		/// <summary>Calls a script's method by name, private or not, as an animation clip's event does.</summary>
+		public static void Call(Component c, string method)
+		{
+			c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(c, null);
 		}
 	}
 }
