@@ -229,6 +229,7 @@ public class CharacterMovement : MonoBehaviour {
 							}
 							Act2OnCool = false;
 						}
+						Act2OnCool = true;
 					}
 				}
 			}
@@ -254,7 +255,7 @@ public class CharacterMovement : MonoBehaviour {
 			{
 				// Each axis only adds force while speed in that direction is under ThaStats.Speed,
 				// which caps speed per axis rather than overall.
-				if(rigidbody2D.velocity.y > ThaStats.Speed*-1)
+				if(rigidbody2D.velocity.y < ThaStats.Speed)
 				{
 					rigidbody2D.AddForce(Vector2.up*ThaStats.Acceleration*Time.fixedDeltaTime);
 					CardinalDirection = 0;
@@ -263,7 +264,7 @@ public class CharacterMovement : MonoBehaviour {
 			}
 			if(Down)
 			{
-				if(rigidbody2D.velocity.y < ThaStats.Speed)
+				if(rigidbody2D.velocity.y > ThaStats.Speed*-1)
 				{
 					rigidbody2D.AddForce(Vector2.up*ThaStats.Acceleration*-1*Time.fixedDeltaTime);
 					CardinalDirection = 2;

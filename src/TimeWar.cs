@@ -76,9 +76,6 @@ public class TimeWar : MonoBehaviour {
         {
             SelectionTime = 7.0f;
         }
-        // MasterTime reads this static copy. It is taken here, before the quick round and sudden
-        // death changes to SelectionTime, so MasterTime always subtracts this first value.
-        TheSelectionTime = SelectionTime;
         // Pickups is static and outlives the level, so entries from an earlier level are dropped
         // here.
         if (Pickups != null)
@@ -294,8 +291,7 @@ public class TimeWar : MonoBehaviour {
     public void TeamLostPoint(Teams TheTeam, GameObject gg)
     {
         RR[Round - 1].ThisRoundPoints[gg.GetComponent<CharacterStats>().ReallyLazyPlayerIntegerRef]--;
-        // TotalRoundPoints goes up here, as in TeamScored, even though a point was lost.
-        RR[gg.GetComponent<CharacterStats>().RoundCreated].TotalRoundPoints[gg.GetComponent<CharacterStats>().ReallyLazyPlayerIntegerRef]++; 
+        RR[gg.GetComponent<CharacterStats>().RoundCreated].TotalRoundPoints[gg.GetComponent<CharacterStats>().ReallyLazyPlayerIntegerRef]--; 
         ScoreBoardz[TheTeam].GetComponent<NumberDisplay>().Number -= 1.0f;
         CheckCombatantNumber();
         // In stock, a player whose board reaches zero is marked out as of this round, but only the
@@ -873,6 +869,7 @@ public class TimeWar : MonoBehaviour {
 
         }
         UniverseBaseTime = Time.timeSinceLevelLoad;
+        TheSelectionTime = SelectionTime;
         SelectionPrompt.SetActive(true);
         if(SuddenDeathActivated)
         {
