@@ -1,3 +1,4 @@
+using System;
 using UnityEngine;
 
 namespace Example
@@ -5,7 +6,9 @@ namespace Example
 	/// <summary>
 	/// Scenes 3 to 5, the arenas the menu's arena option lists: TimeWar with the four spawns
 	/// (PlayerManagers), the screen furniture (Hud), the hill and the crown; the flags come from
-	/// PlayerManager.EnableFlag. Prints "round" (number and stage) as the match goes.
+	/// PlayerManager.EnableFlag. Prints "round" (number and stage), "scores" (each team's board,
+	/// with its sign), "abilities" (each ability box: its fighter's actions ready or cooling) and
+	/// "held" (flags or crown carried, and by which team) as the match goes.
 	/// </summary>
 	public static class Arena
 	{
@@ -28,6 +31,7 @@ namespace Example
 			war.BlankAbilityBox = Make.Prefab(Hud.AbilityBox(null));
 			war.Clock = Hud.Clock(gui);
 			war.SelectionPrompt = Hud.Selection(gui);
+			war.SelectionPrompt.SetActive(false);
 			war.Pause = Hud.Pause(gui);
 			war.LevelMusic = Make.Clip("LevelMusic");
 			war.VictoryMusic = Make.Clip("VictoryMusic");
@@ -63,6 +67,35 @@ namespace Example
 			// Stage props per arena come here: Props.Place(arena, root);
 			if (arena == 5) { Trial(root); }
 			Watch.Add(tw, "round", () => TimeWar.Round + " " + war.BattleStage);
+			Watch.Add(tw, "scores", () =>
+			{
+				ScoreBox[] boards = All<ScoreBox>(b => true);
+				return boards.Length == 0 ? null : string.Join(", ", Array.ConvertAll(boards,
+					b => b.Shard.GetComponent<SpriteRenderer>().sprite.name.Substring(4) + " " + b.GetComponent<NumberDisplay>().Number));
+			});
+			Watch.Add(tw, "abilities", () =>
+			{
+				AbilityBox[] boxes = All<AbilityBox>(b => b.TrackingCharacter != null);
+				return boxes.Length == 0 ? null : string.Join(", ", Array.ConvertAll(boxes,
+					b => b.TrackingCharacter.GetComponent<CharacterStats>().MahClass + " " + Ready(b.FirstAbilityDark) + "/" + Ready(b.SecondAbilityDark)));
+			});
+			Watch.Add(tw, "held", () =>
+			{
+				CanBePickedUp[] held = All<CanBePickedUp>(c => c.owned);
+				return held.Length == 0 ? "nothing" : string.Join(", ", Array.ConvertAll(held, c => c.name.Replace("(Clone)", "") + " by " + c.LastOwner));
+			});
+		}
+
+		/// <summary>The scene's scripts of type T that pass keep.</summary>
+		static T[] All<T>(Func<T, bool> keep) where T : Component
+		{
+			return Array.FindAll(Array.ConvertAll(Host.Objects, o => o.GetComponent<T>()), c => c != null && keep(c));
+		}
+
+		/// <summary>An ability is cooling while its dark cover shows.</summary>
+		static string Ready(GameObject dark)
+		{
+			return dark.GetComponent<SpriteRenderer>().color.a > 0 ? "cooling" : "ready";
 		}
 
 		/// <summary>The hill: standing in its box alone scores every TeamScoreLength seconds.</summary>
@@ -86,8 +119,9 @@ namespace Example
 
 		/// <summary>
 		/// One of each prop the fighters' own actions need, in the third arena until the props
-		/// come: a boulder in the top lane for the knight's dash, water for the bridge and for
-		/// drowning, a warp and a spike button whose trap sits on the second spawn.
+		/// come, around the first spawn: ahead of it (right) a spike button whose trap sits on the
+		/// second spawn, a boulder for the knight's dash and a warp a blink away; below it water
+		/// to bridge or drown in, next to where the warp leads.
 		/// </summary>
 		static void Trial(GameObject root)
 		{
@@ -97,22 +131,22 @@ namespace Example
 			boulder.AddComponent<Boulder>();
 			Watch.Add(boulder, "boulder", () => boulder.GetComponent<BoxCollider2D>().isTrigger ? "broken" : "whole");
 
-			GameObject water = Make.Shown("Water", root, -0.5f, -0.4f);
+			GameObject water = Make.Shown("Water", root, -0.8f, 0.05f);
 			water.tag = "Water";
 			water.GetComponent<SpriteRenderer>().enabled = false;
-			Make.Box(water, 0.24f, 0.24f, false);
+			Make.Box(water, 0.24f, 0.48f, false);
 			water.AddComponent<AudioSource>();
 			WaterSection w = water.AddComponent<WaterSection>();
 			w.KillDust = Fighters.Dust("DrownDust");
 			Watch.Add(water, "water", () => water.GetComponent<BoxCollider2D>().isTrigger ? "bridge" : "water");
 
-			GameObject warp = Make.Shown("Warp", root, 0.3f, -0.4f);
+			GameObject warp = Make.Shown("Warp", root, -0.32f, 0.4f);
 			warp.tag = "Warp";
 			Make.Box(warp, 0.16f, 0.16f);
 			warp.AddComponent<Animator>();
 			warp.AddComponent<AudioSource>();
 			Warp to = warp.AddComponent<Warp>();
-			to.WarpLocation = Make.Obj("WarpLocation", root, 0.3f, 0.9f);
+			to.WarpLocation = Make.Obj("WarpLocation", root, -0.32f, 0);
 			to.WarpDustern = Make.Shown("WarpDustern", warp);
 			GameObject orb = Fighters.Dust("WarpOrb");
 			orb.AddComponent<SetDusterColors>();
@@ -133,7 +167,7 @@ namespace Example
 			});
 			Watch.Add(trap, "spikes", () => spikes.Spiking ? "up" : "down");
 
-			GameObject button = Make.Shown("SpikeButton", root, -0.8f, 0.2f);
+			GameObject button = Make.Shown("SpikeButton", root, -0.6f, 0.4f);
 			button.tag = "SpikeTrap";
 			Make.Box(button, 0.12f, 0.12f);
 			button.AddComponent<AudioSource>();

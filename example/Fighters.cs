@@ -232,7 +232,7 @@ namespace Example
 		}
 
 		/// <summary>The mage's shot, of the mage's team: it waggles, trails and bursts into dust.</summary>
-		static GameObject Shot(Teams team)
+		public static GameObject Shot(Teams team)
 		{
 			GameObject s = Make.Shown("MagicShot");
 			s.tag = "Shot";

@@ -5,7 +5,7 @@ namespace Example
 	/// <summary>
 	/// Scene 2 "ResultsARoni": the winner in their colour (or no contest), then the per-round table
 	/// (PlayerRound: this round's points and the running total) and score graph, drawn by clip
-	/// events; Act1 goes back to the menu. Prints "winner", "graph" and "press Act1".
+	/// events; Act1 goes back to the menu. Prints "winner", "graph", "table" and "press Act1".
 	/// </summary>
 	public static class Results
 	{
@@ -55,7 +55,27 @@ namespace Example
 			Watch.Add(r, "winner", () => ArenaBattleResults.TheWinnarIs == Players.Nern ? "no contest"
 				: ArenaBattleResults.TheWinnarIs + " " + PlayerResources.GetPlayerTeam(ArenaBattleResults.TheWinnarIs));
 			Watch.Add(r, "graph", () => graph.Done ? "drawn" : graph.Begun ? "drawing" : null);
+			Watch.Add(r, "table", () => graph.Begun ? Table() : null);
 			Watch.Add(r, "press Act1", () => res.MoveOn ? "shown" : null);
+		}
+
+		/// <summary>
+		/// The round table as its cells show it, with signs: per round, each player's class ("?"
+		/// if at random), this round's points / the total of the fighter made that round.
+		/// </summary>
+		static string Table()
+		{
+			string table = string.Empty;
+			for (int j = 0; j < ArenaBattleResults.LastRoundResults.Count; j++)
+			{
+				RoundResults rr = ArenaBattleResults.LastRoundResults[j];
+				table += (j > 0 ? "; " : "") + "round " + (j + 1) + ":";
+				for (int i = 0; i < rr.ClassSelected.Length; i++)
+				{
+					table += " " + rr.ClassSelected[i] + (rr.Randomed[i] ? "?" : "") + " " + rr.ThisRoundPoints[i] + "/" + rr.TotalRoundPoints[i];
+				}
+			}
+			return table;
 		}
 
 		/// <summary>A cell of the round table: the class played (and if at random), THISRND and TTLRND.</summary>
