@@ -9,10 +9,12 @@ using static IntroTests;
 /// </summary>
 public class FighterTests
 {
+	/// <summary>Also quick pick (job 10): the selection lasts 3.5 seconds.</summary>
 	[Fact]
 	public void TheKnightBlocksShotsForChargesDashesThroughABoulderAndKnocksAShotBack()
 	{
-		InOrder(new Play().Run(Script("match-knight.txt"), 19), "scene 5 Crypt", "boulder: whole", "fighter Knight Blue #0: spawned",
+		InOrder(new Play().Run(Script("match-knight.txt"), 19), "quick pick: on", "scene 5 Crypt", "boulder: whole", "round: 1 SelectClass", "Clock: 3",
+			"10.75 selection: hidden", "fighter Knight Blue #0: spawned",
 			"fighter Mage Purple #1: spawned", "16.85 boulder: broken", "18.80 fighter Mage Purple #1: killed");
 	}
 
