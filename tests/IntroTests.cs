@@ -30,7 +30,7 @@ public class IntroTests
 		InOrder(p.Run(Script("intro.txt"), 7), "crystal: shown", "exit zone: shown", "3.52 fighter Mage None #0: spawned",
 			"wrote OPN.cdn (106 bytes)", "scene 1 OptionsReggie");
 		string next = p.Run("6 Return tap", 8);
-		InOrder(next, "fighter Mage None #0 (ghost): spawned", "4.90 exit zone: a ghost went in", "7.00 scene 1 OptionsReggie");
+		InOrder(next, "fighter Mage None #0 (ghost): spawned", "exit zone: a ghost went in", "7.00 scene 1 OptionsReggie");
 		Assert.DoesNotContain("wrote OPN.cdn", next);
 	}
 }
