@@ -260,8 +260,9 @@ namespace Example
 		}
 
 		/// <summary>
-		/// The challenge grid: a stub per challenge scene in two rows of five, neighbours wrapping
-		/// round, some locked until others succeed; the detail panel and player one's name.
+		/// The challenge grid: a stub per challenge scene, the two open ones on the left, each
+		/// unlocking the one to its right on success, and the last needing both of those; the
+		/// detail panel and player one's name.
 		/// </summary>
 		static GameObject Grid(GameObject seq)
 		{
@@ -283,22 +284,30 @@ namespace Example
 			grid.AnySprite = Make.Sprite("AnyClass");
 
 			// Scene 6 is the challenge the scripts open the grid on (GlobalChallenge.LastChallengeID).
-			int[] ids = { 6, 10, 11, 12, 13, 14, 15, 16, 17, 18 };
-			int[][] prereqs = { new int[0], new int[0], new int[0], new int[0], new[] { 6 }, new[] { 10 }, new[] { 11 }, new[] { 12 }, new[] { 13 }, new[] { 14, 15, 16 } };
-			BattleClasses[] classes = { BattleClasses.WHOCAREZ, BattleClasses.Knight, BattleClasses.Mage, BattleClasses.Builder };
+			// Each stub's round length and classes are those of its scene (Challenges); its
+			// neighbours are given as indices, up, down, left, right.
+			int[] ids = { 6, 10, 11, 12, 13 };
+			int[][] prereqs = { new int[0], new int[0], new[] { 6 }, new[] { 10 }, new[] { 11, 12 } };
+			float[] lengths = { 8, 8, 8, 6, 12 };
+			BattleClasses[][] classes = { new[] { BattleClasses.WHOCAREZ }, new[] { BattleClasses.Knight, BattleClasses.Mage },
+				new[] { BattleClasses.Mage, BattleClasses.Mage }, new[] { BattleClasses.WHOCAREZ }, new[] { BattleClasses.WHOCAREZ } };
+			string[] conditions = { "BREAK THE FOUR TARGETS", "GATHER THE FOUR SHARDS", "BREAK BOTH STATUES", "OPEN BOTH EYES AT ONCE", "BURST THE LETTERS" };
+			string[] faster = { "IN THREE SECONDS", "IN ONE SECOND", "IN THREE SECONDS", "IN ONE SECOND", "AGAIN" };
+			Vector2[] at = { new Vector2(-0.6f, 0.4f), new Vector2(-0.6f, 0.1f), new Vector2(-0.3f, 0.4f), new Vector2(-0.3f, 0.1f), new Vector2(0, 0.25f) };
+			int[][] near = { new[] { 1, 1, 0, 2 }, new[] { 0, 0, 1, 3 }, new[] { 3, 3, 0, 4 }, new[] { 2, 2, 1, 4 }, new[] { 4, 4, 2, 4 } };
 			ChallengeStub[] stubs = new ChallengeStub[ids.Length];
 			for (int i = 0; i < ids.Length; i++)
 			{
 				int id = ids[i];
-				GameObject g = Make.Obj("Stub" + id, panel, -0.6f + 0.3f * (i % 5), 0.4f - 0.3f * (i / 5));
+				GameObject g = Make.Obj("Stub" + id, panel, at[i].x, at[i].y);
 				SpriteRenderer icon = g.AddComponent<SpriteRenderer>();
 				ChallengeStub s = stubs[i] = g.AddComponent<ChallengeStub>();
 				s.SceneID = id;
 				s.Prereqs = prereqs[i];
-				s.RoundLength = 30;
-				s.BattleClasses = id == 17 ? new[] { BattleClasses.Knight, BattleClasses.Mage, BattleClasses.Builder } : new[] { classes[i % 4] };
-				s.Conditions = "CHALLENGE " + id;
-				s.ExceedConditions = "CHALLENGE " + id + " FASTER";
+				s.RoundLength = lengths[i];
+				s.BattleClasses = classes[i];
+				s.Conditions = conditions[i];
+				s.ExceedConditions = conditions[i] + " " + faster[i];
 				s.arenalooks = Make.Sprite("Looks" + id);
 				s.Icon = Make.Sprite("Icon" + id);
 				s.IconDisabled = Make.Sprite("Locked" + id);
@@ -313,10 +322,10 @@ namespace Example
 			}
 			for (int i = 0; i < stubs.Length; i++)
 			{
-				stubs[i].Up = stubs[(i + 5) % 10].gameObject;
-				stubs[i].Down = stubs[(i + 5) % 10].gameObject;
-				stubs[i].Left = stubs[i / 5 * 5 + (i + 4) % 5].gameObject;
-				stubs[i].Right = stubs[i / 5 * 5 + (i + 1) % 5].gameObject;
+				stubs[i].Up = stubs[near[i][0]].gameObject;
+				stubs[i].Down = stubs[near[i][1]].gameObject;
+				stubs[i].Left = stubs[near[i][2]].gameObject;
+				stubs[i].Right = stubs[near[i][3]].gameObject;
 			}
 			grid.Stubs = Array.ConvertAll(stubs, s => s.gameObject);
 			Shown(panel, "challenge", () => Array.Find(stubs, s => (s.transform.position - grid.Selector.transform.position).magnitude < 0.01f)?.SceneID.ToString());
