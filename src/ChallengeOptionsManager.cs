@@ -423,7 +423,8 @@ public static class GlobalChallenge
     static Dictionary<int, ChallengeResults> Results;
     public static int LastChallengeID = 6;
     /// <summary>
-    /// Results is created once and never cleared, so loading only adds entries missing from it.
+    /// Results is created once and only replaced on erasing, so loading only adds entries missing
+    /// from it.
     /// </summary>
     public static void Initialize()
     {
@@ -445,6 +446,7 @@ public static class GlobalChallenge
 
             bw.Close();
             fs.Close();
+            Results = new Dictionary<int, ChallengeResults>();
         }
         else
         {

@@ -60,11 +60,9 @@ public class ShardManager : MonoBehaviour
             {
                 stopchecking = true;
                 hi += 1;
-                // The counter is only written while a shard is still left, so it keeps its last
-                // value once all are gathered.
-                ShardCounter.GetComponent<NumberDisplay>().Number = hi;
             }
         }
+        ShardCounter.GetComponent<NumberDisplay>().Number = hi;
         Coll = shards.Length - hi;
         // Every shard is collected; success is flagged as fast when MasterTime is still within
         // ExcelTime.
