@@ -29,11 +29,13 @@ public class ChallengeTests
 	}
 
 	[Fact]
-	public void ShardsInAFixedOrderAreGatheredWithTheGhostAndTheSuccessUnlocksTheEyes()
+	public void ShardsInAFixedOrderAreGatheredWithTheGhostAndTheSuccessIsSavedToTheProfile()
 	{
-		InOrder(new Play().Run(Script("challenge-shards.txt"), 32), "scene 10 Shards", "camera on: Shard4", "next: Knight", "BetweenRounds: 1",
+		string output = new Play().Run(Script("challenge-shards.txt"), 34);
+		InOrder(output, "PlayerOneName: \"AAAA\"", "scene 10 Shards", "camera on: Shard4", "next: Knight", "BetweenRounds: 1",
 			"fighter Knight Blue #0: spawned", "ShardCounter: 2", "next: Mage", "BetweenRounds: 2", "fighter Knight Blue #1 (ghost): spawned",
-			"fighter Mage Blue #2: spawned", "banner: SUCCESS", "stub 10: open SuccessLaurel", "stub 12: open");
+			"fighter Mage Blue #2: spawned", "banner: SUCCESS", "wrote PDN.cdn (88 bytes)", "stub 10: open SuccessLaurel", "stub 12: open");
+		Assert.DoesNotContain("wrote CDN.cdn", output);
 	}
 
 	[Fact]
@@ -81,9 +83,9 @@ public class ChallengeTests
 	public void TheShardCounterShowsNoneLeftOnceTheLastIsTaken()
 	{
 		string shards = Script("challenge-shards.txt");
-		string alone = shards.Substring(0, shards.IndexOf("9.1 ")) + "9.1 PlayerOneUp down\n9.5 PlayerOneUp up\n9.5 PlayerOneRight down\n10.6 PlayerOneRight up\n"
-			+ "10.6 PlayerOneDown down\n11.4 PlayerOneDown up\n11.4 PlayerOneLeft down\n12.1 PlayerOneLeft up\n";
-		InOrder(new Play().Run(alone, 14), "fighter Knight Blue #0: spawned", "ShardCounter: 1", "ShardCounter: 0", "banner: SUCCESS");
+		string alone = shards.Substring(0, shards.IndexOf("11.1 ")) + "11.1 PlayerOneUp down\n11.5 PlayerOneUp up\n11.5 PlayerOneRight down\n12.6 PlayerOneRight up\n"
+			+ "12.6 PlayerOneDown down\n13.4 PlayerOneDown up\n13.4 PlayerOneLeft down\n14.1 PlayerOneLeft up\n";
+		InOrder(new Play().Run(alone, 16), "fighter Knight Blue #0: spawned", "ShardCounter: 1", "ShardCounter: 0", "banner: SUCCESS");
 	}
 
 	[Fact]
