@@ -308,6 +308,7 @@ namespace Example
 				s.BattleClasses = classes[i];
 				s.Conditions = conditions[i];
 				s.ExceedConditions = conditions[i] + " " + faster[i];
+				s.ExceededNow = "DONE FASTER THAN ASKED";
 				s.arenalooks = Make.Sprite("Looks" + id);
 				s.Icon = Make.Sprite("Icon" + id);
 				s.IconDisabled = Make.Sprite("Locked" + id);

@@ -24,7 +24,7 @@ public class ChallengeTests
 		InOrder(output, "stub 11: locked", "challenge: 6", "scene 6 Targets", "camera on: Target1", "camera on: Target4", "stage: SelectClass",
 			"picks shown: FlagBlue Knight", "fighter Knight Blue #0: spawned", "TargetCounter: 2", "stage: SelectClass", "fighter Knight Blue #1 (ghost): spawned",
 			"TargetCounter: 0", "banner: EXCEEDED", "wrote CDN.cdn (60 bytes)", "menu: Challenges", "stub 6: exceeded ExceededLaurel", "stub 11: open",
-			"challenge: 11", "34.02 scene 6 Targets");
+			"Conditions: \"DONE FASTER THAN ASKED\"", "challenge: 11", "34.02 scene 6 Targets");
 		Assert.DoesNotContain("challenge: 12", output);
 	}
 
