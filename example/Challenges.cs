@@ -163,7 +163,7 @@ namespace Example
 			statues.StatuesToMonitor = new GameObject[2];
 			// The statues shoot a mage's shot of no team, which breaks no statue unless a knight
 			// turns it.
-			GameObject shot = Fighters.Fighter(BattleClasses.Mage, Teams.None).transform.FindChild("Arm/Staff").GetComponent<MagicShooter>().Shot;
+			GameObject shot = Fighters.Shot(Teams.None);
 			shot.GetComponent<MagicShot>().CanHitTargets = false;
 			for (int i = 0; i < 2; i++)
 			{
