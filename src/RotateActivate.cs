@@ -27,8 +27,8 @@ public class RotateActivate : MonoBehaviour {
 				direction = new Vector3(-1,0,0);
 				break;
 			}
-			float MagnitVel = col.rigidbody2D.velocity.magnitude;
-			col.rigidbody2D.velocity = (Vector2)direction*MagnitVel*1.1f;
+			float MagnitVel = col.GetComponent<MagicShot>().ActiveVelocity.magnitude;
+			col.GetComponent<MagicShot>().ActiveVelocity = (Vector2)direction*MagnitVel*1.1f;
 			// Moves the shot just outside the parent in the new direction.
 			col.transform.position = transform.parent.position+direction*.24f;
 			col.GetComponent<MagicShot>().Rebound();

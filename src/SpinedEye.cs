@@ -28,6 +28,7 @@ public class SpinedEye : MonoBehaviour {
     {
         this.transform.position = this.beginPos;
         this.FacingDirection = this.begindir;
+        this.OtherFreeze = false;
     }
 	void Start () {
 		Anim = GetComponent<Animator>();
@@ -76,14 +77,14 @@ public class SpinedEye : MonoBehaviour {
 			if(FacingDirection == 0){
 				// Force is added only while the speed along the facing direction is below Speed,
 				// so Speed acts as a soft cap. Acceleration is multiplied by the step time.
-				if(rigidbody2D.velocity.y > Speed*-1){
+				if(rigidbody2D.velocity.y < Speed){
 					rigidbody2D.AddForce(Vector2.up*Acceleration * Time.fixedDeltaTime);
 					Anim.SetInteger("Direction",0);
 				}
 			}
 			
 			if(FacingDirection == 2){
-				if(rigidbody2D.velocity.y < Speed){
+				if(rigidbody2D.velocity.y > Speed*-1){
 					rigidbody2D.AddForce(Vector2.up*Acceleration * -1f * Time.fixedDeltaTime);
 					Anim.SetInteger("Direction",2);
 				}
