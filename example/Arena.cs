@@ -5,10 +5,10 @@ namespace Example
 {
 	/// <summary>
 	/// Scenes 3 to 5, the arenas the menu's arena option lists: TimeWar with the four spawns
-	/// (PlayerManagers), the screen furniture (Hud), the hill and the crown; the flags come from
-	/// PlayerManager.EnableFlag. Prints "round" (number and stage), "scores" (each team's board,
-	/// with its sign), "abilities" (each ability box: its fighter's actions ready or cooling) and
-	/// "held" (flags or crown carried, and by which team) as the match goes.
+	/// (PlayerManagers), the screen furniture (Hud), the hill, the crown and the stage props (Props);
+	/// the flags come from PlayerManager.EnableFlag. Prints "round" (number and stage), "scores"
+	/// (each team's board, with its sign), "abilities" (each ability box: its fighter's actions
+	/// ready or cooling) and "held" (flags or crown carried, and by which team) as the match goes.
 	/// </summary>
 	public static class Arena
 	{
@@ -64,8 +64,7 @@ namespace Example
 			Fighters.Scorer(war.Crown);
 			war.Crown.SetActive(false);
 
-			// Stage props per arena come here: Props.Place(arena, root);
-			if (arena == 5) { Trial(root); }
+			Props.Place(arena, root);
 			Watch.Add(tw, "round", () => TimeWar.Round + " " + war.BattleStage);
 			Watch.Add(tw, "scores", () =>
 			{
@@ -115,66 +114,6 @@ namespace Example
 			Fighters.Scorer(h);
 			h.SetActive(false);
 			return h;
-		}
-
-		/// <summary>
-		/// One of each prop the fighters' own actions need, in the third arena until the props
-		/// come, around the first spawn: ahead of it (right) a spike button whose trap sits on the
-		/// second spawn, a boulder for the knight's dash and a warp a blink away; below it water
-		/// to bridge or drown in, next to where the warp leads.
-		/// </summary>
-		static void Trial(GameObject root)
-		{
-			GameObject boulder = Make.Shown("Boulder", root, -0.45f, 0.4f);
-			Make.Box(boulder, 0.16f, 0.16f, false);
-			boulder.AddComponent<AudioSource>();
-			boulder.AddComponent<Boulder>();
-			Watch.Add(boulder, "boulder", () => boulder.GetComponent<BoxCollider2D>().isTrigger ? "broken" : "whole");
-
-			GameObject water = Make.Shown("Water", root, -0.8f, 0.05f);
-			water.tag = "Water";
-			water.GetComponent<SpriteRenderer>().enabled = false;
-			Make.Box(water, 0.24f, 0.48f, false);
-			water.AddComponent<AudioSource>();
-			WaterSection w = water.AddComponent<WaterSection>();
-			w.KillDust = Fighters.Dust("DrownDust");
-			Watch.Add(water, "water", () => water.GetComponent<BoxCollider2D>().isTrigger ? "bridge" : "water");
-
-			GameObject warp = Make.Shown("Warp", root, -0.32f, 0.4f);
-			warp.tag = "Warp";
-			Make.Box(warp, 0.16f, 0.16f);
-			warp.AddComponent<Animator>();
-			warp.AddComponent<AudioSource>();
-			Warp to = warp.AddComponent<Warp>();
-			to.WarpLocation = Make.Obj("WarpLocation", root, -0.32f, 0);
-			to.WarpDustern = Make.Shown("WarpDustern", warp);
-			GameObject orb = Fighters.Dust("WarpOrb");
-			orb.AddComponent<SetDusterColors>();
-			to.WarpOrb = orb;
-			Watch.Add(warp, "warps", () => warp.GetComponent<AudioSource>().Plays.ToString());
-
-			GameObject trap = Make.Obj("SpikeTrap", root, 0.8f, 0.4f);
-			Make.Shown("Spikes", trap);
-			trap.AddComponent<AudioSource>();
-			SpikeTrap spikes = trap.AddComponent<SpikeTrap>();
-			spikes.KillDust = Fighters.Dust("KillDust");
-			Animator jut = trap.AddComponent<Animator>();
-			jut.When("Tripped", 0.2f, g => g.GetComponent<SpikeTrap>().Spiking = true);
-			jut.When("Tripped", 0.8f, g =>
-			{
-				g.GetComponent<SpikeTrap>().Spiking = false;
-				g.GetComponent<Animator>().ResetTrigger("Tripped");
-			});
-			Watch.Add(trap, "spikes", () => spikes.Spiking ? "up" : "down");
-
-			GameObject button = Make.Shown("SpikeButton", root, -0.6f, 0.4f);
-			button.tag = "SpikeTrap";
-			Make.Box(button, 0.12f, 0.12f);
-			button.AddComponent<AudioSource>();
-			SpikeButton press = button.AddComponent<SpikeButton>();
-			press.MahTrap = new[] { trap };
-			press.Up = Make.Sprite("SpikeButtonUp");
-			press.Down = Make.Sprite("SpikeButtonDown");
 		}
 	}
 }
