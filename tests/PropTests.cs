@@ -1,0 +1,139 @@
+using System;
+using UnityEngine;
+using Xunit;
+using static IntroTests;
+
+/// <summary>
+/// Jobs 22 to 31, the stage props in the arenas, from the start command's input scripts; job 40,
+/// the calls no script makes; and the slips of RotateActivate and SpinedEye.
+/// </summary>
+public class PropTests
+{
+	/// <summary>Jobs 22, 27 and 31; the wall is whole again in round 2.</summary>
+	[Fact]
+	public void AWallBreaksTheFloorButtonWorksTheDoorStatuesAndPoolAndARedirectedShotWakesTheKnightStatues()
+	{
+		InOrder(new Play().Run(Script("props-courtyard.txt"), 28), "scene 3 Courtyard", "wall: health 8", "stone door: shut", "vanishing statue: there",
+			"statue shot: none", "stone shield: hidden", "pool: water", "knight statues: still", "fighter Mage Purple #1: spawned", "11.32 stone door: open",
+			"11.32 statue shot: flying", "11.32 pool: bridge", "11.62 vanishing statue: gone", "11.93 stone shield: shown", "11.95 statue shot: none",
+			"12.08 wall: health 4", "13.13 knight statues: striking", "13.33 pool: water", "13.38 wall: health 0", "13.62 knight statues: still",
+			"13.95 wall: broken", "13.95 stone shield: hidden", "14.02 vanishing statue: there", "15.73 stone door: shut", "27.65 wall: health 8", "round: 2 Battle");
+	}
+
+	/// <summary>Jobs 23, 29 and the flying spike of 24; gates and panel are back in round 2.</summary>
+	[Fact]
+	public void TheHammerSwapsTheGatesAPanelFallsABridgeDrownsWhoStaysOnItAndTheSpikeKills()
+	{
+		InOrder(new Play().Run(Script("props-moat.txt"), 21), "scene 4 Moat", "gates: first up", "panel: up", "moat: water", "spike: left",
+			"fighter Knight Purple #1: spawned", "12.12 gates: second up", "13.27 panel: fallen", "13.83 moat: bridge", "15.10 spike: right",
+			"15.87 moat: water", "15.87 fighter Knight Purple #1: killed", "17.07 fighter Builder Blue #0: killed", "20.63 gates: first up", "20.63 panel: up",
+			"round: 2 Battle");
+	}
+
+	/// <summary>Jobs 28 and the shell of 24; orb, warp, shell and spike are as they were in round 2.</summary>
+	[Fact]
+	public void AShotOrbOpensTheWarpForItsTeamAndAKnockedShellKills()
+	{
+		InOrder(new Play().Run(Script("props-orb.txt"), 28), "shell: resting at 0.55", "orb: None, warp shut", "moat warps: 0",
+			"fighter Mage Blue #0: spawned", "12.35 orb: Blue, warp open to Blue", "13.02 moat warps: 1", "13.58 shell: sliding", "13.70 shell: resting at 0.43",
+			"13.70 fighter Mage Blue #0: killed", "27.30 spike: left", "27.30 shell: resting at 0.55", "27.30 orb: None, warp shut", "round: 2 Battle");
+	}
+
+	/// <summary>Jobs 25, 26 and 30; in round 2 all three are made anew and the ghosts meet the same ends.</summary>
+	[Fact]
+	public void AMineTripsTheEyeGoesRoundItsWallsAndTheChandelierFallsOnItsCarrier()
+	{
+		InOrder(new Play().Run(Script("props-crypt.txt"), 23), "scene 5 Crypt", "mine: gone", "eye: gone", "10.77 mine: primed", "10.77 eye: right",
+			"10.77 chandelier: hovering", "11.97 eye: up", "12.22 mine: flying", "12.23 mine: gone", "12.23 mine hit: MineHitMage",
+			"12.23 fighter Mage Purple #1: killed", "12.55 eye: left", "12.63 chandelier: chasing", "14.07 eye: down", "14.15 chandelier: falling",
+			"14.63 chandelier: hovering", "14.63 fighter Knight Blue #0: killed", "15.57 eye: right", "18.22 mine: primed", "18.22 eye: right",
+			"19.67 mine: flying", "19.68 fighter Mage Purple #3 (ghost): killed", "20.08 chandelier: chasing", "21.63 chandelier: falling",
+			"22.12 fighter Knight Blue #2 (ghost): killed");
+	}
+
+	/// <summary>
+	/// Job 40, in the moat: the sign's font writes a text in pages of two lines, and the path
+	/// preview traced down from the top lane crosses the moat and turns back at its bank with a
+	/// flashing marker, as it is over water.
+	/// </summary>
+	[Fact]
+	public void TheSignWritesPagedTextAndThePathPreviewTurnsBackAtTheBankOverWater()
+	{
+		new Play().Run(Script("props-orb.txt"), 12);
+		GameObject[] pages = Find<SpriteText>().CreateText("MIND THE MOAT!", new Vector3(-0.4f, -0.8f, 0), Color.white, TextFlags.Left, 0.5f, 0.24f);
+		Assert.Equal(new[] { "MIND/THE", "MOAT!" }, Array.ConvertAll(pages, Lines));
+
+		GameObject preview = Array.Find(Host.Objects, g => g.name == "PathPreview");
+		preview.SetActive(true);
+		PathDrawrer path = preview.GetComponent<PathDrawrer>();
+		path.TracePath(new Vector3(-0.2f, 0.4f, 0), (Directional)2);
+		for (int i = 0; i < 45; i++) { Host.Step(); }
+		Assert.Equal(new Vector3(-0.2f, -0.11f, 0), path.MyPath[0].transform.position, new Near());
+		Assert.True(path.MyPath[0].activeSelf && path.MyPath[0].GetComponent<Flash>().enabled);
+		Assert.False(path.MyPath[1].activeSelf);
+		Assert.Equal(0, path.FacingDirection);
+	}
+
+	/// <summary>A page's letters, line by line.</summary>
+	static string Lines(GameObject page)
+	{
+		string s = string.Empty;
+		float y = float.NaN;
+		foreach (Transform t in Array.FindAll(Array.ConvertAll(Host.Objects, g => g.transform), t => t.parent == page.transform))
+		{
+			s += (!float.IsNaN(y) && t.position.y < y ? "/" : "") + t.GetComponent<SpriteRenderer>().sprite.name;
+			y = t.position.y;
+		}
+		return s;
+	}
+
+	class Near : System.Collections.Generic.IEqualityComparer<Vector3>
+	{
+		public bool Equals(Vector3 a, Vector3 b) { return (a - b).magnitude < 0.02f; }
+		public int GetHashCode(Vector3 v) { return 0; }
+	}
+
+	/// <summary>RotateActivate: the redirector turns the shot's ActiveVelocity up (its mouth's dir 0), 10% faster.</summary>
+	[Fact]
+	public void TheRedirectorTurnsTheShotItself()
+	{
+		new Play().Run(Script("props-courtyard.txt"), 13.1f);
+		MagicShot shot = Find<MagicShot>();
+		Assert.Equal(0, shot.ActiveVelocity.x, 4);
+		Assert.True(shot.ActiveVelocity.y > 0);
+	}
+
+	/// <summary>SpinedEye.FixedUpdate: going down (as up) the eye keeps to its Speed (0.4), as across.</summary>
+	[Fact]
+	public void TheEyeGoesDownNoFasterThanAcross()
+	{
+		new Play().Run(Script("props-crypt.txt"), 14.4f);
+		SpinedEye eye = Find<SpinedEye>();
+		Assert.Equal(2, eye.FacingDirection);
+		Assert.InRange(eye.rigidbody2D.velocity.y, -0.5f, -0.3f);
+	}
+
+	/// <summary>
+	/// SpinedEye.Reset: an eye a challenge resets (ResetMe) moves again in the next round. No
+	/// challenge scene has an eye yet, so the test puts one in training's as a scene would.
+	/// </summary>
+	[Fact]
+	public void AChallengesEyeMovesAgainInTheNextRound()
+	{
+		Play p = new Play();
+		p.Run(Script("training.txt"), 19);
+		ChallengeManager c = Find<ChallengeManager>();
+		GameObject eye = Example.Props.SpinedEye(null, 0, -0.6f);
+		c.ResetMe = new System.Collections.Generic.List<GameObject>(c.ResetMe) { eye }.ToArray();
+		while (Host.Time < 28) { Host.Step(); }
+		float x = eye.transform.position.x;
+		while (Host.Time < 29) { Host.Step(); }
+		Assert.Equal(0, p.Runner.Errors);
+		Assert.True(eye.transform.position.x > x + 0.2f, "the eye stands still in round 2");
+	}
+
+	static T Find<T>() where T : Component
+	{
+		return Array.Find(Host.Objects, g => g.GetComponent<T>() != null).GetComponent<T>();
+	}
+}
