@@ -53,8 +53,8 @@ public class PropTests
 
 	/// <summary>
 	/// Job 40, in the moat: the sign's font writes a text in pages of two lines, and the path
-	/// preview traced down from the top lane crosses the moat and turns back at its bank with a
-	/// flashing marker, as it is over water.
+	/// preview traced down (a facing code, cast as TracePath reads it) from the top lane crosses
+	/// the moat and turns back at its bank with a flashing marker, as it is over water.
 	/// </summary>
 	[Fact]
 	public void TheSignWritesPagedTextAndThePathPreviewTurnsBackAtTheBankOverWater()
@@ -68,7 +68,7 @@ public class PropTests
 		PathDrawrer path = preview.GetComponent<PathDrawrer>();
 		path.TracePath(new Vector3(-0.2f, 0.4f, 0), (Directional)2);
 		for (int i = 0; i < 45; i++) { Host.Step(); }
-		Assert.Equal(new Vector3(-0.2f, -0.11f, 0), path.MyPath[0].transform.position, new Near());
+		Assert.True((path.MyPath[0].transform.position - new Vector3(-0.2f, -0.11f, 0)).magnitude < 0.02f);
 		Assert.True(path.MyPath[0].activeSelf && path.MyPath[0].GetComponent<Flash>().enabled);
 		Assert.False(path.MyPath[1].activeSelf);
 		Assert.Equal(0, path.FacingDirection);
@@ -87,13 +87,7 @@ public class PropTests
 		return s;
 	}
 
-	class Near : System.Collections.Generic.IEqualityComparer<Vector3>
-	{
-		public bool Equals(Vector3 a, Vector3 b) { return (a - b).magnitude < 0.02f; }
-		public int GetHashCode(Vector3 v) { return 0; }
-	}
-
-	/// <summary>RotateActivate: the redirector turns the shot's ActiveVelocity up (its mouth's dir 0), 10% faster.</summary>
+	/// <summary>RotateActivate: the redirector turns the shot's own ActiveVelocity up (its mouth's dir 0).</summary>
 	[Fact]
 	public void TheRedirectorTurnsTheShotItself()
 	{
