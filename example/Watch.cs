@@ -22,7 +22,7 @@ namespace Example
 
 		readonly TextWriter output;
 		readonly string dataPath;
-		string scene;
+		int loads;
 		readonly Dictionary<object, string> shown = new Dictionary<object, string>(ReferenceEqualityComparer.Instance);
 		readonly Dictionary<string, string> files = new Dictionary<string, string>();
 
@@ -62,12 +62,11 @@ namespace Example
 
 		public void Check()
 		{
-			string now = Host.Level + " " + Host.LevelName;
-			if (now != scene)
+			if (Host.Loads != loads)
 			{
-				scene = now;
+				loads = Host.Loads;
 				shown.Clear();
-				Say("scene " + now);
+				Say("scene " + Host.Level + " " + Host.LevelName);
 			}
 			items.RemoveAll(i => i.Owner == null);
 			foreach (Item i in items.ToArray()) { Changed(i, i.Label, i.Value()); }

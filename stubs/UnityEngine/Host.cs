@@ -14,6 +14,8 @@ namespace UnityEngine
 		/// <summary>The loaded scene's index and name.</summary>
 		public static int Level { get; private set; }
 		public static string LevelName { get; private set; }
+		/// <summary>How many scenes were loaded, reloads of the same scene counted.</summary>
+		public static int Loads { get; private set; }
 		public static long Frame { get { return World.Frame; } }
 		/// <summary>Seconds since the host started.</summary>
 		public static float Time { get { return (float)(World.Frame * (double)World.FrameTime); } }
@@ -54,6 +56,7 @@ namespace UnityEngine
 		public static void Load(int index)
 		{
 			World.Unload();
+			Loads++;
 			Level = index;
 			LevelName = null;
 			foreach (KeyValuePair<string, int> p in indexes)
