@@ -192,8 +192,11 @@ namespace Example
 		}
 
 		/// <summary>
-		/// Scene 12: open both eyes at once by standing in their zones, up and down the way; one
-		/// fighter can't, a fighter and its ghost can.
+		/// Scene 12: open both eyes at once, the upper left one by standing in its zone, the other by
+		/// the spined eye (in ResetMe: frozen at each round's end, reset at the next) crossing its
+		/// zone. The eye circles inside four walls, clear of that zone, unless a fighter in its way up
+		/// the right side turns it left through it: one fighter can't do both, a fighter and its ghost
+		/// can. Prints where the eye faces.
 		/// </summary>
 		static void Zones()
 		{
@@ -206,15 +209,23 @@ namespace Example
 			zones.Zones = new GameObject[2];
 			for (int i = 0; i < 2; i++)
 			{
-				GameObject z = zones.Zones[i] = Prop(Make.Obj("EyeZone" + (i + 1)), -0.2f, i == 0 ? 0.3f : -0.3f);
+				GameObject z = zones.Zones[i] = Prop(Make.Obj("EyeZone" + (i + 1)), i == 0 ? -0.8f : 0.1f, i == 0 ? 0.35f : -0.1f);
 				Make.Shown("Eye", z);
 				Make.Box(z, 0.2f, 0.2f);
 				EyeZone eye = z.AddComponent<EyeZone>();
 				eye.ZoneMaster = m;
-				eye.OrCharacters = true;
+				eye.OrCharacters = i == 0;
+				eye.ActyTag = i == 0 ? "" : "OrangeEye";
 				Watch.Add(z, z.name, () => eye.Valid ? "open" : "shut");
 			}
-			c.ResetMe = new[] { m, zones.Zones[0], zones.Zones[1] };
+			for (int s = -1; s <= 1; s += 2)
+			{
+				Props.Solid("EyeWall", null, -0.3f + 0.8f * s, 0, 0.08f, 1.28f, "Block");
+				Props.Solid("EyeWall", null, -0.3f, 0.6f * s, 1.68f, 0.08f, "Block");
+			}
+			GameObject spined = Props.SpinedEye(null, -0.4f, -0.45f);
+			Watch.Add(spined, "eye", () => Props.Facing[spined.GetComponent<SpinedEye>().FacingDirection]);
+			c.ResetMe = new[] { m, zones.Zones[0], zones.Zones[1], spined };
 		}
 
 		/// <summary>

@@ -368,7 +368,7 @@ namespace Example
 			return eye;
 		}
 
-		static readonly string[] Facing = { "up", "right", "down", "left" };
+		public static readonly string[] Facing = { "up", "right", "down", "left" };
 
 		/// <summary>
 		/// The haunted chandelier, respawned each round over its candle: it hovers about the candle
@@ -461,7 +461,7 @@ namespace Example
 		}
 
 		/// <summary>A shown object with a solid box and a tag.</summary>
-		static GameObject Solid(string name, GameObject root, float x, float y, float w, float h, string tag)
+		public static GameObject Solid(string name, GameObject root, float x, float y, float w, float h, string tag)
 		{
 			GameObject g = Make.Shown(name, root, x, y);
 			g.tag = tag;

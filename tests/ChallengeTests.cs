@@ -3,7 +3,7 @@ using System.IO;
 using Xunit;
 using static IntroTests;
 
-/// <summary>Jobs 32 to 39, the challenges and training, from the start command's input scripts; and two slips.</summary>
+/// <summary>Jobs 32 to 39, the challenges and training, from the start command's input scripts; and three slips.</summary>
 public class ChallengeTests
 {
 	/// <summary>A game whose earlier starts succeeded at these challenges, saved as the game saves them.</summary>
@@ -47,10 +47,18 @@ public class ChallengeTests
 	}
 
 	[Fact]
-	public void BothEyesOpenWithAFighterInOneZoneAndItsGhostInTheOther()
+	public void TheGhostHoldsOneZoneWhileTheKnightTurnsTheSpinedEyeThroughTheOther()
 	{
 		InOrder(Passed(10).Run(Script("challenge-zones.txt"), 30), "scene 12 EyeZones", "EyeZone1: shut", "EyeZone2: shut", "fighter Knight Blue #0: spawned",
-			"EyeZone1: open", "fighter Knight Blue #1 (ghost): spawned", "EyeZone2: open", "banner: SUCCESS", "stub 12: open SuccessLaurel");
+			"EyeZone1: open", "fighter Knight Blue #1 (ghost): spawned", "eye: up", "eye: left", "EyeZone2: open", "banner: SUCCESS", "stub 12: open SuccessLaurel");
+	}
+
+	/// <summary>SpinedEye.Reset: the eye, frozen at round 1's end, patrols again in round 2 (nobody moves).</summary>
+	[Fact]
+	public void TheSpinedEyeFrozenAtTheRoundsEndPatrolsAgainInTheNext()
+	{
+		string zones = Script("challenge-zones.txt");
+		InOrder(Passed(10).Run(zones.Substring(0, zones.IndexOf("9.2 ")), 25), "eye: left", "(ghost): spawned", "eye: up", "eye: left", "banner: FAILURE");
 	}
 
 	[Fact]

@@ -5,7 +5,7 @@ using static IntroTests;
 
 /// <summary>
 /// Jobs 22 to 31, the stage props in the arenas, from the start command's input scripts; job 40,
-/// the calls no script makes; and the slips of RotateActivate and SpinedEye.
+/// the calls no script makes; and the slips of RotateActivate and SpinedEye.FixedUpdate.
 /// </summary>
 public class PropTests
 {
@@ -105,25 +105,6 @@ public class PropTests
 		SpinedEye eye = Find<SpinedEye>();
 		Assert.Equal(2, eye.FacingDirection);
 		Assert.InRange(eye.rigidbody2D.velocity.y, -0.5f, -0.3f);
-	}
-
-	/// <summary>
-	/// SpinedEye.Reset: an eye a challenge resets (ResetMe) moves again in the next round. No
-	/// challenge scene has an eye yet, so the test puts one in training's as a scene would.
-	/// </summary>
-	[Fact]
-	public void AChallengesEyeMovesAgainInTheNextRound()
-	{
-		Play p = new Play();
-		p.Run(Script("training.txt"), 19);
-		ChallengeManager c = Find<ChallengeManager>();
-		GameObject eye = Example.Props.SpinedEye(null, 0, -0.6f);
-		c.ResetMe = new System.Collections.Generic.List<GameObject>(c.ResetMe) { eye }.ToArray();
-		while (Host.Time < 28) { Host.Step(); }
-		float x = eye.transform.position.x;
-		while (Host.Time < 29) { Host.Step(); }
-		Assert.Equal(0, p.Runner.Errors);
-		Assert.True(eye.transform.position.x > x + 0.2f, "the eye stands still in round 2");
 	}
 
 	static T Find<T>() where T : Component
