@@ -98,7 +98,12 @@ namespace UnityEngine
 		public static Vector2 Mouse { set { World.MousePosition = value; } }
 
 		/// <summary>Keeps the object out of the scene as a prefab: no messages, not found.</summary>
-		public static void Prefab(GameObject g) { g.prefab = true; }
+		public static void Prefab(GameObject g)
+		{
+			g.prefab = true;
+			World.Objects.RemoveAll(o => o.InPrefab);
+			World.Behaviours.RemoveAll(b => b.go.InPrefab);
+		}
 
 		/// <summary>The scene's objects, prefabs left out.</summary>
 		public static GameObject[] Objects
