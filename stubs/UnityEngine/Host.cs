@@ -16,10 +16,8 @@ namespace UnityEngine
 		public static string LevelName { get; private set; }
 		/// <summary>How many scenes were loaded, reloads of the same scene counted.</summary>
 		public static int Loads { get; private set; }
-		public static long Frame { get { return World.Frame; } }
 		/// <summary>Seconds since the host started.</summary>
 		public static float Time { get { return (float)(World.Frame * (double)World.FrameTime); } }
-		public static bool QuitAsked { get { return World.QuitAsked; } }
 		public static string DataPath { get { return World.DataPath; } set { World.DataPath = value; } }
 		/// <summary>Told of each exception a script throws; the frame goes on, as in the engine.</summary>
 		public static Action<Exception, string> OnError { set { World.OnError = value; } }
@@ -88,10 +86,6 @@ namespace UnityEngine
 
 		public static void Press(string button) { World.HostHeld.Add(button); }
 		public static void Release(string button) { World.HostHeld.Remove(button); }
-		public static void Press(KeyCode key) { Press(key.ToString()); }
-		public static void Release(KeyCode key) { Release(key.ToString()); }
-		public static void PressMouse(int button) { Press("mouse" + button); }
-		public static void ReleaseMouse(int button) { Release("mouse" + button); }
 		/// <summary>Text typed before the next frame.</summary>
 		public static void Type(string text) { World.HostTyped += text; }
 		/// <summary>The mouse position, in world units.</summary>
