@@ -19,7 +19,8 @@ namespace Example
 			AudioSource audio = f.AddComponent<AudioSource>();
 
 			// ScriptController's Start makes the event list CharacterStats' Start records the spawn
-			// in, so it comes first.
+			// in, so it comes first. HumanController, like ScriptController, comes before
+			// CharacterMovement, so a press acts in the frame it is recorded in, live or replayed.
 			Sprite[] frames = Make.Sprites(cls + "Frame0", cls + "Frame1", cls + "Frame2", cls + "Frame3");
 			ScriptController script = f.AddComponent<ScriptController>();
 			script.DeathSprites = frames;
@@ -31,12 +32,12 @@ namespace Example
 			stats.Acceleration = 400f;
 			stats.MaxHealth = 1f;
 
+			f.AddComponent<HumanController>();
 			CharacterMovement move = f.AddComponent<CharacterMovement>();
 			move.AS = audio;
 			move.Act1Cooled = Make.Clip("Act1Cooled");
 			move.Act2Cooled = Make.Clip("Act2Cooled");
 
-			f.AddComponent<HumanController>();
 			f.AddComponent<AnimationAssist>().Frames = frames;
 
 			switch (cls)

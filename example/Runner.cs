@@ -58,16 +58,22 @@ namespace Example
 		public void Run(IEnumerable<string> script, float seconds)
 		{
 			Queue<string[]> events = Parse(script);
-			List<string> releaseNextFrame = new List<string>();
+			Dictionary<string, int> tapped = new Dictionary<string, int>();
 			Host.Load(0);
 			watch.Check();
 			while (Host.Time < seconds)
 			{
-				foreach (string b in releaseNextFrame) { Host.Release(b); }
-				releaseNextFrame.Clear();
+				foreach (string b in new List<string>(tapped.Keys))
+				{
+					if (--tapped[b] == 0)
+					{
+						tapped.Remove(b);
+						Host.Release(b);
+					}
+				}
 				while (events.Count > 0 && float.Parse(events.Peek()[0], CultureInfo.InvariantCulture) <= Host.Time + 1e-4f)
 				{
-					Apply(events.Dequeue(), releaseNextFrame);
+					Apply(events.Dequeue(), tapped);
 				}
 				bool on = Host.Step();
 				watch.Check();
@@ -92,10 +98,16 @@ namespace Example
 		}
 
 		/// <summary>
+		/// The frames a tap holds its button, as a player's does: replayed by a ghost a frame late,
+		/// it still spans a physics step.
+		/// </summary>
+		const int TapFrames = 3;
+
+		/// <summary>
 		/// "t mouse x y" moves the mouse, "t type text" types; otherwise "t name down|up|tap" for a
 		/// button, a key (KeyCode name) or mouse0.
 		/// </summary>
-		static void Apply(string[] e, List<string> releaseNextFrame)
+		static void Apply(string[] e, Dictionary<string, int> tapped)
 		{
 			if (e[1] == "mouse")
 			{
@@ -112,7 +124,7 @@ namespace Example
 			string name = Enum.TryParse(e[1], out key) ? key.ToString() : e[1];
 			if (e[2] == "up") { Host.Release(name); }
 			else { Host.Press(name); }
-			if (e[2] == "tap") { releaseNextFrame.Add(name); }
+			if (e[2] == "tap") { tapped[name] = TapFrames; }
 		}
 	}
 }

@@ -1,5 +1,5 @@
 using Xunit;
-using static IntroTests;
+using static Play;
 
 /// <summary>
 /// Jobs 9 to 18, arena matches and the results, from the start command's input scripts (menu, arena
@@ -29,17 +29,18 @@ public class ArenaTests
 			"fighter Knight Purple #1: spawned", "19.02 round: 1 End", "winner: no contest", "press Act1: shown", "scene 1 OptionsReggie",
 			"selection: AlternatePick", "scene 3", "fighter Mage Blue #2: spawned", "fighter Knight Purple #3: spawned", "round: 2 SelectClass",
 			"pause icon: PauseOn", "round: 2 Pause", "pause choice: Exit", "49.52 round: 2 End", "winner: no contest", "scene 1 OptionsReggie",
-			"selection: AllRandom", "scene 3", "round: 1 SelectClass", "Clock: 3", "60.65 selection: hidden", "fighter Builder Blue #4: spawned");
+			"selection: AllRandom", "scene 3", "round: 1 SelectClass", "Clock: 3", "60.65 selection: hidden", "fighter Mage Blue #4: spawned");
 		Assert.DoesNotContain("picks shown", output.Substring(output.IndexOf("AlternatePick")));
 	}
 
+	/// <summary>TimeWar.TeamLostPoint: a lost point is taken off the round's total, not added.</summary>
 	[Fact]
 	public void DeathMatchScoresKillsAndSurvivorsAndATrapKillCostsTheVictimsTeam()
 	{
-		InOrder(new Play().Run(Script("match-deathmatch.txt"), 34), "scene 5 Crypt", "scores: Blue 1, Purple 0", "fighter Mage Purple #1: killed",
+		InOrder(new Play().Run(Script("match-deathmatch.txt"), 36), "scene 5 Crypt", "scores: Blue 1, Purple 0", "fighter Mage Purple #1: killed",
 			"fighter Knight Blue #0: scored", "scores: Blue 2, Purple 0", "fighter Mage Blue #4: killed", "scores: Blue 1, Purple 0", "scores: Blue 2, Purple 0",
 			"fighter Mage Purple #3 (ghost): killed", "fighter Knight Blue #2 (ghost): scored", "scores: Blue 3, Purple 0", "fighter Builder Purple #5: scored",
-			"scores: Blue 3, Purple 1", "round: 2 End", "winner: Woarn Blue");
+			"scores: Blue 3, Purple 1", "round: 2 End", "winner: Woarn Blue", "table: round 1: Knight 2/4 Mage 0/0; round 2: Mage 1/-1 Builder 1/1");
 	}
 
 	[Fact]
@@ -59,28 +60,14 @@ public class ArenaTests
 			"scene 1 OptionsReggie", "scoring: Crown", "fighter Knight Blue #4: spawned", "held: Crown by Blue", "scores: Blue 1, Purple 0", "winner: Woarn Blue");
 	}
 
+	/// <summary>TimeWar.MasterTime: a shortened selection (here sudden death's) is not counted into the battle.</summary>
 	[Fact]
 	public void ATieAtTheRoundLimitGoesToSuddenDeathWithoutTheGhosts()
 	{
 		string output = new Play().Run(Script("match-sudden.txt"), 38);
 		InOrder(output, "Rounds: 1", "round: 1 CountPoints", "scores: Blue 1, Purple 1", "round: 1 Reset", "sudden death: shown", "round: 2 SelectClass",
-			"Clock: 3", "30.52 selection: hidden", "sudden death: hidden", "fighter Knight Blue #4: spawned", "fighter Mage Purple #5: spawned",
-			"fighter Mage Purple #5: killed", "scores: Blue 3, Purple 1", "round: 2 End", "winner: Woarn Blue", "table: round 1: Builder? 1/1 Mage? 1/1; round 2");
+			"Clock: 3", "30.52 selection: hidden", "sudden death: hidden", "30.53 round: 2 Battle", "fighter Knight Blue #4: spawned",
+			"fighter Mage Purple #5: spawned", "30.55 Clock: 19", "31.52 Clock: 18", "fighter Mage Purple #5: killed", "scores: Blue 3, Purple 1", "round: 2 End", "winner: Woarn Blue", "table: round 1: Builder? 1/1 Mage? 1/1; round 2");
 		Assert.DoesNotContain("(ghost)", output);
-	}
-
-	/// <summary>TimeWar.TeamLostPoint: a lost point is taken off the round's total, not added.</summary>
-	[Fact]
-	public void ALostPointCountsDownInTheRoundTotal()
-	{
-		Assert.Contains("table: round 1: Knight 2/4 Mage 0/0; round 2: Mage 1/-1 Builder 1/1", new Play().Run(Script("match-deathmatch.txt"), 36));
-	}
-
-	/// <summary>TimeWar.MasterTime: a shortened selection (here sudden death's) is not counted into the battle.</summary>
-	[Fact]
-	public void TheBattleClockStartsAtTheRoundLengthAfterAShortSelection()
-	{
-		string output = new Play().Run(Script("match-sudden.txt"), 32);
-		InOrder(output, "sudden death: shown", "30.53 round: 2 Battle", "30.55 Clock: 19", "31.52 Clock: 18");
 	}
 }

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using Xunit;
-using static IntroTests;
+using static Play;
 
 /// <summary>Jobs 32 to 39, the challenges and training, from the start command's input scripts; and three slips.</summary>
 public class ChallengeTests
@@ -65,7 +65,7 @@ public class ChallengeTests
 	public void RisingLettersBurstAndCountAndTheRoundPlayedOutSucceeds()
 	{
 		InOrder(Passed(6, 10, 11, 12).Run(Script("challenge-letters.txt"), 28), "stub 13: open", "scene 13 Letters", "camera on: NameSpawner",
-			"fighter Mage Blue #0: spawned", "SplodeCounter: 1", "SplodeCounter: 7", "banner: SUCCESS", "stub 13: open SuccessLaurel");
+			"fighter Mage Blue #0: spawned", "SplodeCounter: 1", "SplodeCounter: 8", "banner: SUCCESS", "stub 13: open SuccessLaurel");
 	}
 
 	[Fact]

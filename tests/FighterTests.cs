@@ -1,7 +1,7 @@
 using System;
 using UnityEngine;
 using Xunit;
-using static IntroTests;
+using static Play;
 
 /// <summary>
 /// Jobs 19 to 21, each fighter's actions in an arena, from the start command's input scripts; and
@@ -15,22 +15,28 @@ public class FighterTests
 	{
 		InOrder(new Play().Run(Script("match-knight.txt"), 19), "quick pick: on", "scene 5 Crypt", "boulder: whole", "round: 1 SelectClass", "Clock: 3",
 			"10.75 selection: hidden", "fighter Knight Blue #0: spawned",
-			"fighter Mage Purple #1: spawned", "16.85 boulder: broken", "18.80 fighter Mage Purple #1: killed");
+			"fighter Mage Purple #1: spawned", "16.83 boulder: broken", "18.85 fighter Mage Purple #1: killed");
 	}
 
+	/// <summary>
+	/// In round 2 the ghosts do it again; and (CharacterMovement) the second action's ready sound
+	/// plays, at its next use.
+	/// </summary>
 	[Fact]
 	public void TheMageKillsWithAChargedShotBlinksWarpsAndDrowns()
 	{
-		InOrder(new Play().Run(Script("match-mage.txt"), 18), "warps: 0", "fighter Mage Blue #0: spawned", "14.03 fighter Builder Purple #1: killed",
-			"16.12 warps: 1", "17.62 fighter Mage Blue #0: killed");
+		InOrder(new Play().Run(Script("match-mage.txt"), 28.1f), "warps: 0", "fighter Mage Blue #0: spawned", "14.03 fighter Builder Purple #1: killed",
+			"16.10 warps: 1", "17.60 fighter Mage Blue #0: killed", "round: 2 Battle", "24.47 fighter Builder Purple #3 (ghost): killed", "26.53 warps: 2",
+			"28.03 fighter Mage Blue #2 (ghost): killed");
+		Assert.Equal("Act2Cooled", Fighter(CharacterClass.Mage, Teams.Blue).GetComponent<AudioSource>().Playing.name);
 	}
 
 	[Fact]
 	public void TheBuilderBridgesWaterHammersTripsTheSpikesAndBombs()
 	{
 		InOrder(new Play().Run(Script("match-builder.txt"), 21), "friendly fire: on", "water: water", "fighter Builder Blue #0: spawned",
-			"12.33 water: bridge", "14.18 fighter Knight Purple #1: killed", "14.37 water: water", "15.82 spikes: up", "16.42 spikes: down",
-			"20.13 fighter Builder Blue #0: killed");
+			"12.32 water: bridge", "14.17 fighter Knight Purple #1: killed", "14.35 water: water", "15.80 spikes: up", "16.40 spikes: down",
+			"20.12 fighter Builder Blue #0: killed");
 	}
 
 	/// <summary>The fighter of the given class and team in the scene.</summary>
@@ -48,13 +54,5 @@ public class FighterTests
 			+ "15.6 PlayerOneLeft down\n15.6 PlayerTwoDown down\n", 17);
 		Vector3 knight = Fighter(CharacterClass.Knight, Teams.Blue).transform.position, mage = Fighter(CharacterClass.Mage, Teams.Purple).transform.position;
 		Assert.Equal(knight.x + 0.8f, mage.y - 0.4f, 4);
-	}
-
-	/// <summary>CharacterMovement: the second action's ready sound plays, at its next use.</summary>
-	[Fact]
-	public void TheSecondActionsReadySoundPlays()
-	{
-		new Play().Run(Script("match-mage.txt"), 17);
-		Assert.Equal("Act2Cooled", Fighter(CharacterClass.Mage, Teams.Blue).GetComponent<AudioSource>().Playing.name);
 	}
 }

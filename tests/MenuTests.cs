@@ -1,6 +1,6 @@
 using System.IO;
 using Xunit;
-using static IntroTests;
+using static Play;
 
 /// <summary>Jobs 2 to 8, the menu, from the start command's input scripts; and its two slips.</summary>
 public class MenuTests
@@ -47,7 +47,7 @@ public class MenuTests
 	public void HoldingAct1InRecordsErasesChallengeResultsThenTheIntroFighters()
 	{
 		Play p = new Play();
-		InOrder(p.Run(Script("menu-records.txt"), 19), "wrote OPN.cdn (106 bytes)", "menu: Records", "hold to delete: shown",
+		InOrder(p.Run(Script("menu-records.txt"), 19), "wrote OPN.cdn (166 bytes)", "menu: Records", "hold to delete: shown",
 			"12.52 wrote CDN.cdn (0 bytes)", "menu: ModeChoice", "record: EraseIntroFighters", "17.52 wrote OPN.cdn (0 bytes)", "menu: ModeChoice");
 		Assert.DoesNotContain("(ghost)", p.Run("", 1));
 	}

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Runtime.CompilerServices;
 using Example;
 using Xunit;
 
@@ -27,5 +28,23 @@ public class Play
 		Runner.Run(script.Split('\n'), seconds);
 		Assert.True(Runner.Errors == 0, output.ToString());
 		return output.ToString();
+	}
+
+	/// <summary>An input script from example/, as the start command is given it.</summary>
+	public static string Script(string name, [CallerFilePath] string here = "")
+	{
+		return File.ReadAllText(Path.Combine(Path.GetDirectoryName(here), "..", "example", name));
+	}
+
+	/// <summary>Asserts the parts appear in the output in this order.</summary>
+	public static void InOrder(string output, params string[] parts)
+	{
+		int at = 0;
+		foreach (string part in parts)
+		{
+			int found = output.IndexOf(part, at);
+			Assert.True(found >= 0, "missing \"" + part + "\" after position " + at + " in:\n" + output);
+			at = found + part.Length;
+		}
 	}
 }

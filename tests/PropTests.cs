@@ -1,11 +1,12 @@
 using System;
 using UnityEngine;
 using Xunit;
-using static IntroTests;
+using static Play;
 
 /// <summary>
-/// Jobs 22 to 31, the stage props in the arenas, from the start command's input scripts; job 40,
-/// the calls no script makes; and the slips of RotateActivate and SpinedEye.FixedUpdate.
+/// Jobs 22 to 31, the stage props in the arenas, from the start command's input scripts (the
+/// courtyard's and the crypt's also catch the slips of RotateActivate and SpinedEye.FixedUpdate);
+/// job 40, the calls no script makes.
 /// </summary>
 public class PropTests
 {
@@ -16,18 +17,22 @@ public class PropTests
 		InOrder(new Play().Run(Script("props-courtyard.txt"), 28), "scene 3 Courtyard", "wall: health 8", "stone door: shut", "vanishing statue: there",
 			"statue shot: none", "stone shield: hidden", "pool: water", "knight statues: still", "fighter Mage Purple #1: spawned", "11.32 stone door: open",
 			"11.32 statue shot: flying", "11.32 pool: bridge", "11.62 vanishing statue: gone", "11.93 stone shield: shown", "11.95 statue shot: none",
-			"12.08 wall: health 4", "13.13 knight statues: striking", "13.33 pool: water", "13.38 wall: health 0", "13.62 knight statues: still",
-			"13.95 wall: broken", "13.95 stone shield: hidden", "14.02 vanishing statue: there", "15.73 stone door: shut", "27.65 wall: health 8", "round: 2 Battle");
+			"12.07 wall: health 4", "13.13 knight statues: striking", "13.33 pool: water", "13.37 wall: health 0", "13.62 knight statues: still",
+			"13.93 wall: broken", "13.95 stone shield: hidden", "14.02 vanishing statue: there", "15.73 stone door: shut", "27.65 wall: health 8", "round: 2 Battle");
 	}
 
-	/// <summary>Jobs 23, 29 and the flying spike of 24; gates and panel are back in round 2.</summary>
+	/// <summary>
+	/// Jobs 23, 29 and the flying spike of 24; gates and panel are back in round 2, where the
+	/// ghosts do it all again.
+	/// </summary>
 	[Fact]
 	public void TheHammerSwapsTheGatesAPanelFallsABridgeDrownsWhoStaysOnItAndTheSpikeKills()
 	{
-		InOrder(new Play().Run(Script("props-moat.txt"), 21), "scene 4 Moat", "gates: first up", "panel: up", "moat: water", "spike: left",
-			"fighter Knight Purple #1: spawned", "12.12 gates: second up", "13.27 panel: fallen", "13.83 moat: bridge", "15.10 spike: right",
-			"15.87 moat: water", "15.87 fighter Knight Purple #1: killed", "17.07 fighter Builder Blue #0: killed", "20.63 gates: first up", "20.63 panel: up",
-			"round: 2 Battle");
+		InOrder(new Play().Run(Script("props-moat.txt"), 27), "scene 4 Moat", "gates: first up", "panel: up", "moat: water", "spike: left",
+			"fighter Knight Purple #1: spawned", "12.10 gates: second up", "13.25 panel: fallen", "13.82 moat: bridge", "15.10 spike: right",
+			"15.85 moat: water", "15.85 fighter Knight Purple #1: killed", "17.07 fighter Builder Blue #0: killed", "20.63 gates: first up", "20.63 panel: up",
+			"round: 2 Battle", "21.97 gates: second up", "23.13 panel: fallen", "23.70 moat: bridge", "25.73 moat: water",
+			"25.73 fighter Knight Purple #3 (ghost): killed", "26.93 fighter Builder Blue #2 (ghost): killed");
 	}
 
 	/// <summary>Jobs 28 and the shell of 24; orb, warp, shell and spike are as they were in round 2.</summary>
@@ -35,8 +40,8 @@ public class PropTests
 	public void AShotOrbOpensTheWarpForItsTeamAndAKnockedShellKills()
 	{
 		InOrder(new Play().Run(Script("props-orb.txt"), 28), "shell: resting at 0.55", "orb: None, warp shut", "moat warps: 0",
-			"fighter Mage Blue #0: spawned", "12.35 orb: Blue, warp open to Blue", "13.02 moat warps: 1", "13.58 shell: sliding", "13.70 shell: resting at 0.43",
-			"13.70 fighter Mage Blue #0: killed", "27.30 spike: left", "27.30 shell: resting at 0.55", "27.30 orb: None, warp shut", "round: 2 Battle");
+			"fighter Mage Blue #0: spawned", "12.28 orb: Blue, warp open to Blue", "13.00 moat warps: 1", "13.57 shell: sliding", "13.68 shell: resting at 0.43",
+			"13.68 fighter Mage Blue #0: killed", "27.30 spike: left", "27.30 shell: resting at 0.55", "27.30 orb: None, warp shut", "round: 2 Battle");
 	}
 
 	/// <summary>Jobs 25, 26 and 30; in round 2 all three are made anew and the ghosts meet the same ends.</summary>
@@ -85,26 +90,6 @@ public class PropTests
 			y = t.position.y;
 		}
 		return s;
-	}
-
-	/// <summary>RotateActivate: the redirector turns the shot's own ActiveVelocity up (its mouth's dir 0).</summary>
-	[Fact]
-	public void TheRedirectorTurnsTheShotItself()
-	{
-		new Play().Run(Script("props-courtyard.txt"), 13.1f);
-		MagicShot shot = Find<MagicShot>();
-		Assert.Equal(0, shot.ActiveVelocity.x, 4);
-		Assert.True(shot.ActiveVelocity.y > 0);
-	}
-
-	/// <summary>SpinedEye.FixedUpdate: going down (as up) the eye keeps to its Speed (0.4), as across.</summary>
-	[Fact]
-	public void TheEyeGoesDownNoFasterThanAcross()
-	{
-		new Play().Run(Script("props-crypt.txt"), 14.4f);
-		SpinedEye eye = Find<SpinedEye>();
-		Assert.Equal(2, eye.FacingDirection);
-		Assert.InRange(eye.rigidbody2D.velocity.y, -0.5f, -0.3f);
 	}
 
 	static T Find<T>() where T : Component
