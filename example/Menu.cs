@@ -197,8 +197,8 @@ namespace Example
 			arena.RoundLength = Number(column, 1, panel, "RoundLength", "ROUND LENGTH");
 			arena.Rounds = Number(column, 2, panel, "Rounds", "ROUNDS");
 			arena.ArenaListOption = List(column, 3, panel, "arena", new[] { 3, 4, 5 }, "Arena3", "ARENA ONE", "Arena4", "ARENA TWO", "Arena5", "ARENA THREE");
-			arena.ScoringModeListOption = List(column, 4, panel, "scoring", new[] { 0, 2, 1, 4, 3, 5 },
-				"Survival", "SURVIVAL", "DeathMatch", "DEATH MATCH", "Stock", "STOCK", "CTF", "CAPTURE THE FLAG", "KoH", "KING OF THE HILL", "Crown", "CROWN");
+			arena.ScoringModeListOption = List(column, 4, panel, "scoring", new[] { 2, 1, 4, 3, 5 },
+				"DeathMatch", "DEATH MATCH", "Stock", "STOCK", "CTF", "CAPTURE THE FLAG", "KoH", "KING OF THE HILL", "Crown", "CROWN");
 			arena.RoundSelectionListOption = List(column, 5, panel, "selection", new[] { 1, 0, 2, 3 },
 				"OpenPick", "OPEN PICK", "BlindPick", "BLIND PICK", "AlternatePick", "ALTERNATE PICK", "AllRandom", "ALL RANDOM");
 			arena.QuicknRound = Toggle(column, 6, panel, "quick pick", "QUICK PICK ON", "QUICK PICK OFF");

@@ -35,8 +35,8 @@ public class MenuTests
 	public void ArenaOptionsAreSavedShownAgainAndGoLoadsTheArena()
 	{
 		Play p = new Play();
-		InOrder(p.Run(Script("menu-arena.txt"), 9), "VictoryPoints: 10", "RoundLength: 45", "VictoryPoints: 11", "RoundLength: 55",
-			"arena: Arena4", "scoring: DeathMatch", "quick pick: on", "scene 4");
+		InOrder(p.Run(Script("menu-arena.txt"), 9), "scoring: DeathMatch", "VictoryPoints: 10", "RoundLength: 45", "VictoryPoints: 11",
+			"RoundLength: 55", "arena: Arena4", "quick pick: on", "scene 4");
 		Assert.Equal(new byte[] { 11, 55, 99, 2, 4, 1, 0, 0 }, File.ReadAllBytes(Path.Combine(p.Data, "ADN.cdn")));
 		string toOptions = Script("menu-arena.txt");
 		InOrder(p.Run(toOptions.Substring(0, toOptions.IndexOf("4.0 ")), 5),
