@@ -47,11 +47,15 @@ namespace Example
 			return g;
 		}
 
-		/// <summary>The round clock in whole seconds (it has no point sprite); it ticks over the last ones.</summary>
+		/// <summary>
+		/// The round clock in whole seconds (it has no point sprite), never below zero; it ticks over
+		/// the last ones.
+		/// </summary>
 		public static GameObject Clock(GameObject parent)
 		{
 			NumberDisplay n = Make.Number("Clock", parent, 0, 1.2f, 3);
 			n.InputString = "0123456789";
+			n.Min = 0;
 			GameObject g = n.gameObject;
 			g.AddComponent<AudioSource>().clip = Make.Clip("Tick");
 			return g;
