@@ -14,6 +14,10 @@ public class ZoneManager : MonoBehaviour
 	public void Reset()
 	{
 		validnumber = 0;						// Nun are valid
+		for(int i = 0; i < Zones.Length; i++)
+		{
+			Zones[i].GetComponent<EyeZone>().Valid = false;
+		}
 	}
 	
 	/// <summary>

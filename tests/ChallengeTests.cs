@@ -3,7 +3,7 @@ using System.IO;
 using Xunit;
 using static Play;
 
-/// <summary>Jobs 32 to 39, the challenges and training, from the start command's input scripts; and three slips.</summary>
+/// <summary>Jobs 32 to 39, the challenges and training, from the start command's input scripts; and four slips.</summary>
 public class ChallengeTests
 {
 	/// <summary>A game whose earlier starts succeeded at these challenges, saved as the game saves them.</summary>
@@ -46,11 +46,13 @@ public class ChallengeTests
 			"stub 11: open SuccessLaurel", "stub 13: locked");
 	}
 
+	/// <summary>ZoneManager.Reset: the zone the knight was removed from is shut at round 2, till its ghost walks in.</summary>
 	[Fact]
 	public void TheGhostHoldsOneZoneWhileTheKnightTurnsTheSpinedEyeThroughTheOther()
 	{
 		InOrder(Passed(10).Run(Script("challenge-zones.txt"), 30), "scene 12 EyeZones", "EyeZone1: shut", "EyeZone2: shut", "fighter Knight Blue #0: spawned",
-			"EyeZone1: open", "fighter Knight Blue #1 (ghost): spawned", "eye: up", "eye: left", "EyeZone2: open", "banner: SUCCESS", "stub 12: open SuccessLaurel");
+			"EyeZone1: open", "17.87 EyeZone1: shut", "fighter Knight Blue #1 (ghost): spawned", "18.57 EyeZone1: open", "eye: up", "eye: left",
+			"EyeZone2: open", "banner: SUCCESS", "stub 12: open SuccessLaurel");
 	}
 
 	/// <summary>SpinedEye.Reset: the eye, frozen at round 1's end, patrols again in round 2 (nobody moves).</summary>
