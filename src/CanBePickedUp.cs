@@ -72,6 +72,7 @@ public class CanBePickedUp : MonoBehaviour
 			if(cstat.MyPlayer.MahTeam != ExcludePickup)
 			{
 				CurrentOwner = col.gameObject;
+				HoldLength = 0;
 				owned = true;
 				Shado.SetActive(false);
 				cstat.AddCarrying(gameObject);

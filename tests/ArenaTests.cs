@@ -3,7 +3,7 @@ using static Play;
 
 /// <summary>
 /// Jobs 9 to 18, arena matches and the results, from the start command's input scripts (menu, arena
-/// options, Go, rounds, results, back); and the two slips of TimeWar.
+/// options, Go, rounds, results, back); and the two slips of TimeWar and the one of CanBePickedUp.
 /// </summary>
 public class ArenaTests
 {
@@ -52,12 +52,14 @@ public class ArenaTests
 			"fighter Knight Blue #6: killed", "round: 2 End", "winner: Shree Red");
 	}
 
+	/// <summary>CanBePickedUp: the crown the killed mage drops is held three seconds from the knight's pickup.</summary>
 	[Fact]
 	public void CaptureTheFlagKingOfTheHillAndTheCrownEachScoreAndWin()
 	{
-		InOrder(new Play().Run(Script("match-objectives.txt"), 62), "scoring: CTF", "held: FlagPurple by Blue", "scores: Blue 1, Purple 0", "held: nothing",
+		InOrder(new Play().Run(Script("match-objectives.txt"), 63), "scoring: CTF", "held: FlagPurple by Blue", "scores: Blue 1, Purple 0", "held: nothing",
 			"winner: Woarn Blue", "scene 1 OptionsReggie", "scoring: KoH", "fighter Knight Blue #2: spawned", "scores: Blue 1, Purple 0", "winner: Woarn Blue",
-			"scene 1 OptionsReggie", "scoring: Crown", "fighter Knight Blue #4: spawned", "held: Crown by Blue", "scores: Blue 1, Purple 0", "winner: Woarn Blue");
+			"scene 1 OptionsReggie", "scoring: Crown", "fighter Knight Blue #4: spawned", "held: Crown by Purple", "fighter Mage Purple #5: killed",
+			"56.68 held: Crown by Blue", "59.70 scores: Blue 1, Purple 0", "winner: Woarn Blue");
 	}
 
 	/// <summary>TimeWar.MasterTime: a shortened selection (here sudden death's) is not counted into the battle.</summary>
