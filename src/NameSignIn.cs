@@ -124,9 +124,9 @@ public class NameSignIn : MonoBehaviour {
 		if(CreateNew)
 		{
 			string work = new string(WorkinName);
-			// A new name is only saved from the last slot and only if it isn't already taken;
-			// earlier slots just move right.
-			if(SelIndex==3 && !string.IsNullOrEmpty(work) && !PlayerzDataManag.PlayerExists(work))
+			// A new name is only saved from the last slot and only if it isn't blank or already
+			// taken; earlier slots just move right.
+			if(SelIndex==3 && !string.IsNullOrEmpty(work.Trim()) && !PlayerzDataManag.PlayerExists(work))
 			{
 				PlayerzDataManag.AddPlayer(work);
 				CreateNew=false;

@@ -2,7 +2,7 @@ using System.IO;
 using Xunit;
 using static Play;
 
-/// <summary>Jobs 2 to 8, the menu, from the start command's input scripts; and its two slips.</summary>
+/// <summary>Jobs 2 to 8, the menu, from the start command's input scripts; and its three slips.</summary>
 public class MenuTests
 {
 	[Fact]
@@ -76,6 +76,17 @@ public class MenuTests
 			+ "3.0 PlayerOneRight tap\n3.2 PlayerOneAct1 tap\n";
 		for (int i = 4; i < 8; i++) { bbbb += string.Format("{0}.2 PlayerOneUp tap\n{0}.4 PlayerOneUp tap\n{0}.6 PlayerOneAct1 tap\n", i); }
 		InOrder(p.Run(bbbb, 8), "NameOne: \"BBBB\"", "seat One: Waiting TeamBlue BBBB");
+	}
+
+	/// <summary>NameSignIn.Accept: a new name of blanks only is not saved or signed in.</summary>
+	[Fact]
+	public void ANameOfBlanksIsRefused()
+	{
+		string output = new Play().Run("0.1 Return tap\n2.0 PlayerTwoAct1 tap\n2.2 PlayerOneAct1 tap\n2.4 PlayerOneAct1 tap\n2.6 PlayerOneUp tap\n2.8 PlayerOneAct1 tap\n"
+			+ "3.0 PlayerOneAct1 tap\n3.2 PlayerOneAct1 tap\n3.4 PlayerOneAct1 tap\n3.6 PlayerOneAct1 tap\n3.8 PlayerOneAct1 tap\n", 5);
+		InOrder(output, "seat One: Naming TeamBlue", "NameOne: \"    \"");
+		Assert.DoesNotContain("seat One: Waiting", output);
+		Assert.DoesNotContain("wrote PDN.cdn (28 bytes)", output);
 	}
 
 	[Fact]
