@@ -43,6 +43,8 @@ public class StoneDoor : MonoBehaviour {
 	}
 	
 	public void GoAwayNow(){
+		this.BeginComeback = false;
+		this.comebackprog = 0f;
 		GetComponent<AudioSource>().clip = GoAway;
 		GetComponent<AudioSource>().Play();
 		GetComponent<SpriteRenderer>().enabled = false;

@@ -5,12 +5,15 @@ using static Play;
 
 /// <summary>
 /// Jobs 22 to 31, the stage props in the arenas, from the start command's input scripts (the
-/// courtyard's and the crypt's also catch the slips of RotateActivate and SpinedEye.FixedUpdate);
-/// job 40, the calls no script makes.
+/// courtyard's and the crypt's also catch the slips of StoneDoor, RotateActivate and
+/// SpinedEye.FixedUpdate); job 40, the calls no script makes.
 /// </summary>
 public class PropTests
 {
-	/// <summary>Jobs 22, 27 and 31; the wall is whole again in round 2.</summary>
+	/// <summary>
+	/// Jobs 22, 27 and 31; (StoneDoor.GoAwayNow) back on the button before the door returns, it
+	/// stays open till two seconds after the next step off; the wall is whole again in round 2.
+	/// </summary>
 	[Fact]
 	public void AWallBreaksTheFloorButtonWorksTheDoorStatuesAndPoolAndARedirectedShotWakesTheKnightStatues()
 	{
@@ -18,7 +21,8 @@ public class PropTests
 			"statue shot: none", "stone shield: hidden", "pool: water", "knight statues: still", "fighter Mage Purple #1: spawned", "11.32 stone door: open",
 			"11.32 statue shot: flying", "11.32 pool: bridge", "11.62 vanishing statue: gone", "11.93 stone shield: shown", "11.95 statue shot: none",
 			"12.07 wall: health 4", "13.13 knight statues: striking", "13.33 pool: water", "13.37 wall: health 0", "13.62 knight statues: still",
-			"13.93 wall: broken", "13.95 stone shield: hidden", "14.02 vanishing statue: there", "15.73 stone door: shut", "27.65 wall: health 8", "round: 2 Battle");
+			"13.93 wall: broken", "13.95 stone shield: hidden", "14.02 vanishing statue: there", "14.88 statue shot: flying", "17.02 vanishing statue: there",
+			"18.73 stone door: shut", "27.65 wall: health 8", "round: 2 Battle");
 	}
 
 	/// <summary>
