@@ -43,9 +43,8 @@ public class PathDrawrer : MonoBehaviour {
         PathIndex = 0;
         DaEnd = false;
 
-        // Directional is cast straight to the 0 to 3 facing code, so its order must match up,
-        // right, down, left.
-        FacingDirection = (int)dirs;
+        // Directional's bits North, East, South and West become the facing codes 0 to 3.
+        FacingDirection = System.Array.IndexOf(new Directional[] { Directional.North, Directional.East, Directional.South, Directional.West }, dirs);
         transform.rotation = Quaternion.Euler(new Vector3(0, 0, RotFromFacing()));
 
 

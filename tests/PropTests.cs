@@ -6,7 +6,7 @@ using static Play;
 /// <summary>
 /// Jobs 22 to 31, the stage props in the arenas, from the start command's input scripts (the
 /// courtyard's and the crypt's also catch the slips of StoneDoor, RotateActivate and
-/// SpinedEye.FixedUpdate); job 40, the calls no script makes.
+/// SpinedEye.FixedUpdate); job 40, the calls no script makes, and the slip of PathDrawrer.
 /// </summary>
 public class PropTests
 {
@@ -62,8 +62,8 @@ public class PropTests
 
 	/// <summary>
 	/// Job 40, in the moat: the sign's font writes a text in pages of two lines, and the path
-	/// preview traced down (a facing code, cast as TracePath reads it) from the top lane crosses
-	/// the moat and turns back at its bank with a flashing marker, as it is over water.
+	/// preview traced South from the top lane crosses the moat and turns back at its bank with a
+	/// flashing marker, as it is over water.
 	/// </summary>
 	[Fact]
 	public void TheSignWritesPagedTextAndThePathPreviewTurnsBackAtTheBankOverWater()
@@ -75,7 +75,7 @@ public class PropTests
 		GameObject preview = Array.Find(Host.Objects, g => g.name == "PathPreview");
 		preview.SetActive(true);
 		PathDrawrer path = preview.GetComponent<PathDrawrer>();
-		path.TracePath(new Vector3(-0.2f, 0.4f, 0), (Directional)2);
+		path.TracePath(new Vector3(-0.2f, 0.4f, 0), Directional.South);
 		for (int i = 0; i < 45; i++) { Host.Step(); }
 		Assert.True((path.MyPath[0].transform.position - new Vector3(-0.2f, -0.11f, 0)).magnitude < 0.02f);
 		Assert.True(path.MyPath[0].activeSelf && path.MyPath[0].GetComponent<Flash>().enabled);
