@@ -69,7 +69,8 @@ public class ArenaTests
 		string output = new Play().Run(Script("match-sudden.txt"), 38);
 		InOrder(output, "Rounds: 1", "round: 1 CountPoints", "scores: Blue 1, Purple 1", "round: 1 Reset", "sudden death: shown", "round: 2 SelectClass",
 			"Clock: 3", "30.52 selection: hidden", "sudden death: hidden", "30.53 round: 2 Battle", "fighter Knight Blue #4: spawned",
-			"fighter Mage Purple #5: spawned", "30.55 Clock: 19", "31.52 Clock: 18", "fighter Mage Purple #5: killed", "scores: Blue 3, Purple 1", "round: 2 End", "winner: Woarn Blue", "table: round 1: Builder? 1/1 Mage? 1/1; round 2");
+			"fighter Mage Purple #5: spawned", "30.55 Clock: 19", "31.52 Clock: 18", "fighter Mage Purple #5: killed", "scores: Blue 3, Purple 1",
+			"round: 2 End", "winner: Woarn Blue", "table: round 1: Builder? 1/1 Mage? 1/1; round 2");
 		Assert.DoesNotContain("(ghost)", output);
 	}
 }
