@@ -742,11 +742,12 @@ public class TimeWar : MonoBehaviour {
                                 {
                                     if (StillIn.Values.ElementAt(Q) == Round)
                                     {
-                                        // This uses the StillIn index to pick a ScoreBoardz key,
-                                        // so it assumes both dictionaries list players and teams
-                                        // in the same order.
-                                        StillIn[PlayerResources.PlayerFromTeam(ScoreBoardz.Keys.ElementAt(Q))] = int.MaxValue;
-                                        Winner.Add(ScoreBoardz.Keys.ElementAt(Q));
+                                        // Teammates knocked out together tie for their team once.
+                                        StillIn[StillIn.Keys.ElementAt(Q)] = int.MaxValue;
+                                        if (!Winner.Contains(PlayerResources.GetPlayerTeam(StillIn.Keys.ElementAt(Q))))
+                                        {
+                                            Winner.Add(PlayerResources.GetPlayerTeam(StillIn.Keys.ElementAt(Q)));
+                                        }
                                     }
                                 }
                             }
@@ -792,11 +793,14 @@ public class TimeWar : MonoBehaviour {
                                 LevelMusic = SuddenDeathMusic;
                                 for (int X = 0; X < StillIn.Count; X++)
                                 {
-                                    StillIn[PlayerResources.PlayerFromTeam(ScoreBoardz.Keys.ElementAt(X))] = Round;
+                                    StillIn[StillIn.Keys.ElementAt(X)] = Round;
                                 }
-                                for (int X = 0; X < Winner.Count; X++)
+                                for (int X = 0; X < StillIn.Count; X++)
                                 {
-                                    StillIn[PlayerResources.PlayerFromTeam(Winner[X])] = int.MaxValue;
+                                    if (Winner.Contains(PlayerResources.GetPlayerTeam(StillIn.Keys.ElementAt(X))))
+                                    {
+                                        StillIn[StillIn.Keys.ElementAt(X)] = int.MaxValue;
+                                    }
                                 }
                                 SuddenDeathActivated = true;
                             }
