@@ -27,9 +27,8 @@ public class FloorButton : MonoBehaviour {
 			// once the last sprite shows.
 			if (SpriteIndex < SwapSprites.Length-1){ //The stress might not nesssesarrilly be a good word
 				SpriteProg+=Time.deltaTime;
-				// SpriteProg is never set back to zero, so after the first stage it stays above
-				// SpriteStageLength and later stages advance every frame.
 				if (SpriteProg > SpriteStageLength){ //Next sprite
+					SpriteProg = 0;
 					SpriteIndex+=1;
 					// Marks that a press got under way so the release pass runs Reappear and
 					// BeginComeBack once.
@@ -67,6 +66,7 @@ public class FloorButton : MonoBehaviour {
 			if (SpriteIndex > 0){
 				SpriteProg+=Time.deltaTime;
 				if (SpriteProg > SpriteStageLength){ //Previous sprite
+					SpriteProg = 0;
 					SpriteIndex-=1;
 					// Fired is only cleared once the sprite is fully back up, so a partial release
 					// and re-press does not fire again.
@@ -100,15 +100,16 @@ public class FloorButton : MonoBehaviour {
 
 	void OnTriggerEnter2D(Collider2D col){
 		if (col.gameObject.layer == 8){
-			// Down tracks the last enter or exit, not a count; one player leaving clears it even
-			// if another still stands on it.
+			// Count holds how many stand on it, so it is down until the last one steps off.
+			Count+=1;
 			Down=true;
 		}
 	}
 
 	void OnTriggerExit2D(Collider2D col){
 		if (col.gameObject.layer == 8){
-			Down=false;
+			Count-=1;
+			Down=Count > 0;
 		}
 	}
 }

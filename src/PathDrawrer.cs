@@ -37,6 +37,11 @@ public class PathDrawrer : MonoBehaviour {
                 MyPath.Add(Instantiate(PathTemplate) as GameObject);
             }
         }
+        // Markers of an earlier trace are hidden until this one places them again.
+        for (int g = 0; g < MyPath.Count; ++g)
+        {
+            MyPath[g].SetActive(false);
+        }
 
         transform.position = Pos;
         LastGoodPoint = Pos;

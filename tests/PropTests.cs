@@ -5,24 +5,27 @@ using static Play;
 
 /// <summary>
 /// Jobs 22 to 31, the stage props in the arenas, from the start command's input scripts (the
-/// courtyard's and the crypt's also catch the slips of StoneDoor, RotateActivate and
-/// SpinedEye.FixedUpdate); job 40, the calls no script makes, and the slip of PathDrawrer.
+/// courtyard's and the crypt's also catch the slips of StoneDoor, FloorButton, RotateActivate and
+/// SpinedEye.FixedUpdate); job 40, the calls no script makes, and the slips of PathDrawrer.
 /// </summary>
 public class PropTests
 {
 	/// <summary>
 	/// Jobs 22, 27 and 31; (StoneDoor.GoAwayNow) back on the button before the door returns, it
-	/// stays open till two seconds after the next step off; the wall is whole again in round 2.
+	/// stays open till two seconds after the next step off; the wall is whole again in round 2;
+	/// (FloorButton) one of two on the button steps off, and it stays down.
 	/// </summary>
 	[Fact]
 	public void AWallBreaksTheFloorButtonWorksTheDoorStatuesAndPoolAndARedirectedShotWakesTheKnightStatues()
 	{
-		InOrder(new Play().Run(Script("props-courtyard.txt"), 28), "scene 3 Courtyard", "wall: health 8", "stone door: shut", "vanishing statue: there",
+		string output = new Play().Run(Script("props-courtyard.txt"), 35);
+		InOrder(output, "scene 3 Courtyard", "wall: health 8", "stone door: shut", "vanishing statue: there",
 			"statue shot: none", "stone shield: hidden", "pool: water", "knight statues: still", "fighter Mage Purple #1: spawned", "11.32 stone door: open",
 			"11.32 statue shot: flying", "11.32 pool: bridge", "11.62 vanishing statue: gone", "11.93 stone shield: shown", "11.95 statue shot: none",
 			"12.07 wall: health 4", "13.13 knight statues: striking", "13.33 pool: water", "13.37 wall: health 0", "13.62 knight statues: still",
 			"13.93 wall: broken", "13.95 stone shield: hidden", "14.02 vanishing statue: there", "14.88 statue shot: flying", "17.02 vanishing statue: there",
-			"18.73 stone door: shut", "27.65 wall: health 8", "round: 2 Battle");
+			"18.73 stone door: shut", "27.65 wall: health 8", "round: 2 Battle", "28.22 stone door: open", "28.52 vanishing statue: gone");
+		Assert.DoesNotContain("vanishing statue: there", output.Substring(output.IndexOf("round: 2 Battle")));
 	}
 
 	/// <summary>
@@ -63,7 +66,8 @@ public class PropTests
 	/// <summary>
 	/// Job 40, in the moat: the sign's font writes a text in pages of two lines, and the path
 	/// preview traced South from the top lane crosses the moat and turns back at its bank with a
-	/// flashing marker, as it is over water.
+	/// flashing marker, as it is over water; (PathDrawrer.TracePath) a new trace hides the old
+	/// markers.
 	/// </summary>
 	[Fact]
 	public void TheSignWritesPagedTextAndThePathPreviewTurnsBackAtTheBankOverWater()
@@ -81,6 +85,11 @@ public class PropTests
 		Assert.True(path.MyPath[0].activeSelf && path.MyPath[0].GetComponent<Flash>().enabled);
 		Assert.False(path.MyPath[1].activeSelf);
 		Assert.Equal(0, path.FacingDirection);
+
+		// Traced again East, where nothing turns it, no marker of the first trace is left.
+		path.TracePath(new Vector3(-0.2f, 0.4f, 0), Directional.East);
+		for (int i = 0; i < 45; i++) { Host.Step(); }
+		Assert.False(path.MyPath[0].activeSelf);
 	}
 
 	/// <summary>A page's letters, line by line.</summary>
