@@ -99,7 +99,7 @@ public class Bomb : MonoBehaviour
 				bua.InitExplode();
 			}
 		}
-		Object.Instantiate(ExplodeDust);
+		Object.Instantiate(ExplodeDust, transform.position, new Quaternion());
 	}
 	public void ExplodeEarly()
 	{

@@ -16,7 +16,7 @@ public class KnightCode : MonoBehaviour {
 		// The sword collider radius is fixed at start regardless of the prefab value.
 		MahSword.GetComponent <CircleCollider2D>().radius = .1f;
 		if (GetComponent <CharacterStats>().MyPlayer != null) {
-			Color lpl = GetComponent <CharacterStats> ().MyPlayer.MahColor;
+			GetComponent <Duster> ().ChangeColor = GetComponent <CharacterStats> ().MyPlayer.MahColor;
 				} else {
 						GetComponent <Duster> ().ChangeColor = Color.white;
 				}
@@ -69,6 +69,7 @@ public class KnightCode : MonoBehaviour {
 						// seconds.
 						if (Charges == MaxCharges) {
 								Charged = true;
+								chargeprog = 0f;
 										}
 			int Cardi = GetComponent <Animator> ().GetInteger ("CardinalDirection");
 			Vector3 ChargeDir = Vector3.zero;
