@@ -73,13 +73,13 @@ public class Boatmovement : MonoBehaviour
 		// Turning rotates the velocity vector while keeping its magnitude; at 270 degrees per
 		// second and a 0.02 step that is 5.4 degrees per step. A stopped boat cannot turn.
 		float rotation = Mathf.Atan2(rigidbody2D.velocity.y,rigidbody2D.velocity.x)*57.2957795f;//Convert to degrees
-		rotation-=RotationSpeed*Time.fixedDeltaTime;
+		rotation+=RotationSpeed*Time.fixedDeltaTime;
 		rigidbody2D.velocity = new Vector2(Mathf.Cos(rotation*.0174532925f),Mathf.Sin(rotation*.0174532925f))*rigidbody2D.velocity.magnitude;
 	}
 	public void TurnRight()
 	{
 		float rotation = Mathf.Atan2(rigidbody2D.velocity.y,rigidbody2D.velocity.x)*57.2957795f;//Convert to degrees
-		rotation+=RotationSpeed*Time.fixedDeltaTime;
+		rotation-=RotationSpeed*Time.fixedDeltaTime;
 		rigidbody2D.velocity = new Vector2(Mathf.Cos(rotation*.0174532925f),Mathf.Sin(rotation*.0174532925f))*rigidbody2D.velocity.magnitude;
 	}
 }

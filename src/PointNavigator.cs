@@ -28,6 +28,7 @@ public class PointNavigator : MonoBehaviour
 	public void Reset ()
 	{
 		BT = GetComponent<Boatmovement> ();
+		ReserveCount = 0;
 		if(ReservePoints.Length >0)
 		{
 		transform.position = initpos;
@@ -103,19 +104,20 @@ public class PointNavigator : MonoBehaviour
 	
 		float BoatFriction = Mathf.Abs (MagicDragNumber * rigidbody2D.velocity.magnitude);
 		float BoatTurnRotationpersec = Mathf.Abs (rotdiff / BT.RotationSpeed);
-		// Turn direction comes from the cross product sign; exactly 0 sets neither flag.
+		// Turn direction comes from the cross product sign: below zero the point lies to the right
+		// (starboard); exactly 0 sets neither flag.
 		if (Mathf.Abs (rotdiff) > 5)
 		{
 			if(wer < -0)
 			{
-				BT.Starboard = false;
-				BT.Port = true;
+				BT.Starboard = true;
+				BT.Port = false;
 			
 			}
 			else if (wer > 0)
 			{
-				BT.Starboard = true;
-				BT.Port = false;
+				BT.Starboard = false;
+				BT.Port = true;
 			
 			}
 		}
