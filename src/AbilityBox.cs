@@ -80,12 +80,14 @@ SecondAbilityFlash.GetComponent<SpriteRenderer>().sprite = SecondAbilitiesFlash[
 	if (TrackingOne == false && TraxMove.Act1Cool < TraxStats.Act1CoolDown)
 	{
 	TrackingOne = true;
+	FlashingOne = false;
 	FirstAbilityFlash.GetComponent<SpriteRenderer>().color = new Color(
 	1f,1f,1f,0f);
 	}
 	if (TrackingTwo == false && TraxMove.Act2Cool < TraxStats.Act2CoolDown)
 	{
 	TrackingTwo = true;
+	FlashingTwo = false;
 	SecondAbilityFlash.GetComponent<SpriteRenderer>().color = new Color(
 	1f,1f,1f,0f);
 	}

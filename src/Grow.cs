@@ -20,8 +20,6 @@ public class Grow : MonoBehaviour {
 			Destroy(this.gameObject);
 		//WHATTA POLYNOMINA
 		GetComponent<SpriteRenderer>().color = new Color(1,1,1, 1-0.5f*(ShrinkTim/GrowTime));
-		// Division and multiplication go left to right, so this is t*t/GrowTime*GrowTime, which
-		// equals t*t.
-		transform.localScale = new Vector3(GrowFactor*(1-ShrinkTim*ShrinkTim/GrowTime*GrowTime), GrowFactor*(1-ShrinkTim*ShrinkTim/GrowTime*GrowTime), 1);
+		transform.localScale = new Vector3(GrowFactor*(1-(ShrinkTim/GrowTime)*(ShrinkTim/GrowTime)), GrowFactor*(1-(ShrinkTim/GrowTime)*(ShrinkTim/GrowTime)), 1);
 	}
 }

@@ -25,10 +25,9 @@ public class ShieldStone : MonoBehaviour
             if (SpriteIndex < (SwapSprites.Length-1))
             {
                 SpriteProg += Time.deltaTime;
-                // SpriteProg is never reset, so after the first stage the frame moves on every
-                // frame.
                 if (SpriteProg > SpriteStageLength)
                 {
+                    SpriteProg = 0;
                     SpriteIndex += 1;
                     GetComponent<SpriteRenderer>().sprite = SwapSprites[SpriteIndex];
                 }
@@ -46,6 +45,7 @@ public class ShieldStone : MonoBehaviour
                 SpriteProg += Time.deltaTime;
                 if (SpriteProg > SpriteStageLength)
                 {
+                    SpriteProg = 0;
                     SpriteIndex -= 1;
                     GetComponent<SpriteRenderer>().sprite = SwapSprites[SpriteIndex];
                 }

@@ -59,9 +59,9 @@ public class SpinedEye : MonoBehaviour {
             {
                 if (col[i].gameObject.tag == "Water" && !col[i].collider2D.isTrigger)
                 {
-                    // Drown destroys the eye, but the loop goes on over the rest of the colliders
-                    // found this tick.
+                    // Drown destroys the eye, so nothing else found this tick is touched.
                     Drown(col[i].transform.position);
+                    break;
                 }
                 else if (col[i].gameObject.layer == 8)
                 {//KILLTHEMDOT

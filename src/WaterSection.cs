@@ -23,6 +23,7 @@ public class WaterSection : MonoBehaviour
 	// Use this for initialization
 	void Start()
 	{
+		bridgeAge = BridgeLength;							// No bridge yet, so one can be built at once
 	}
 	
 	// Update is called once per frame
