@@ -84,8 +84,9 @@ public class TeamChooser : MonoBehaviour {
     }
 
     public void RelinquishColorChoice() {
-        // Index 0 holds no claim, so there is nothing to give back.
-        if (CurrentTeam != 0) {
+        // Index 0 holds no claim, nor does a player still choosing, so there is nothing to give
+        // back.
+        if (CurrentTeam != 0 && PlayerResources.GetPlayerStatus(MahPlayer) != PlayerStatus.Choosing) {
             Available[TeamColor[CurrentTeam]] = true;
             IGotToChoose = false;
         }

@@ -2,9 +2,10 @@ using System.IO;
 using Xunit;
 using static Play;
 
-/// <summary>Jobs 2 to 8, the menu, from the start command's input scripts; and its three slips.</summary>
+/// <summary>Jobs 2 to 8, the menu, from the start command's input scripts; and its four slips.</summary>
 public class MenuTests
 {
+	/// <summary>(TeamChooser.RelinquishColorChoice) a seat that leaves and joins again on a colour taken meanwhile moves off it.</summary>
 	[Fact]
 	public void SeatsJoinPickFreeColoursStepBackAndGoOnWhenAllAreReady()
 	{
@@ -12,6 +13,10 @@ public class MenuTests
 			"seat Three: Choosing TeamRed", "seat One: Choosing TeamPurple", "seat Three: NotIn", "seat One: Pending TeamPurple Ready",
 			"seat Two: Choosing TeamYellow", "seat Two: Pending TeamYellow Ready", "seat One: Waiting TeamPurple", "seat Two: Choosing TeamYellow",
 			"seat Two: Waiting TeamYellow", "menu: ModeChoice");
+
+		InOrder(new Play().Run("0.1 Return tap\n2.0 PlayerOneAct1 tap\n2.5 PlayerTwoAct1 tap\n3.0 PlayerOneRight tap\n3.5 PlayerOneAct1 tap\n"
+			+ "4.0 PlayerTwoAct2 tap\n4.5 PlayerTwoAct1 tap\n5.0 PlayerTwoAct1 tap\n", 6), "seat One: Pending TeamPurple Ready", "seat Two: NotIn",
+			"seat Two: Choosing TeamYellow", "seat Two: Pending TeamYellow Ready");
 	}
 
 	[Fact]
