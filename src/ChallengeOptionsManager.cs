@@ -423,8 +423,8 @@ public static class GlobalChallenge
     static Dictionary<int, ChallengeResults> Results;
     public static int LastChallengeID = 6;
     /// <summary>
-    /// Results is created once and only replaced on erasing, so loading only adds entries missing
-    /// from it.
+    /// Results is created once and replaced on erasing and on loading with no first-player name,
+    /// so a player's results never stand in for the local file's.
     /// </summary>
     public static void Initialize()
     {
@@ -479,6 +479,7 @@ public static class GlobalChallenge
         if (String.IsNullOrEmpty(PlayerResources.ThePlayNames[Players.Woarn]))
         {
 
+            Results = new Dictionary<int, ChallengeResults>();
             FileStream fs = new FileStream(Application.persistentDataPath + "/CDN.cdn", FileMode.OpenOrCreate);
             BinaryReader br = new BinaryReader(fs);
 

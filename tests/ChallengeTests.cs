@@ -3,7 +3,7 @@ using System.IO;
 using Xunit;
 using static Play;
 
-/// <summary>Jobs 32 to 39, the challenges and training, from the start command's input scripts; and four slips.</summary>
+/// <summary>Jobs 32 to 39, the challenges and training, from the start command's input scripts; and five slips.</summary>
 public class ChallengeTests
 {
 	/// <summary>A game whose earlier starts succeeded at these challenges, saved as the game saves them.</summary>
@@ -28,14 +28,20 @@ public class ChallengeTests
 		Assert.DoesNotContain("challenge: 12", output);
 	}
 
+	/// <summary>(GlobalChallenge.LoadChallengeStates) signed out again, the grid shows no result of the profile.</summary>
 	[Fact]
 	public void ShardsInAFixedOrderAreGatheredWithTheGhostAndTheSuccessIsSavedToTheProfile()
 	{
-		string output = new Play().Run(Script("challenge-shards.txt"), 34);
+		string shards = Script("challenge-shards.txt");
+		string output = new Play().Run(shards, 34);
 		InOrder(output, "PlayerOneName: \"AAAA\"", "scene 10 Shards", "camera on: Shard4", "next: Knight", "BetweenRounds: 1",
 			"fighter Knight Blue #0: spawned", "ShardCounter: 2", "next: Mage", "BetweenRounds: 2", "fighter Knight Blue #1 (ghost): spawned",
 			"fighter Mage Blue #2: spawned", "banner: SUCCESS", "wrote PDN.cdn (88 bytes)", "stub 10: open SuccessLaurel", "stub 12: open");
 		Assert.DoesNotContain("wrote CDN.cdn", output);
+
+		// Back in the lobby seat one leaves, which signs AAAA out, joins again and is ready.
+		InOrder(new Play().Run(shards.Substring(0, shards.IndexOf("33.0 ")) + "33.0 PlayerOneAct2 tap\n33.2 PlayerOneAct1 tap\n33.4 PlayerOneAct1 tap\n"
+			+ "33.6 PlayerOneAct1 tap\n", 35), "33.02 seat One: NotIn", "PlayerOneName: \"\"", "stub 10: open" + Environment.NewLine, "stub 12: locked");
 	}
 
 	[Fact]
