@@ -133,7 +133,6 @@ public class ChallengeManager : MonoBehaviour {
 				}
 
 				BetweenRounds.SetActive(true);
-				break;
 			}
 		}
 		else {
@@ -554,10 +553,10 @@ public class ChallengeManager : MonoBehaviour {
 					ParticipatingCombatants[i].GetComponent<ScriptController>().makedSoul();
 				}
 				// Round count is checked before SkipToDone. When all rounds are played and
-				// WinByWaiting is on, Succeeded replaces any earlier result, including Exceeded.
+				// WinByWaiting is on, Succeeded replaces any earlier result but Exceeded.
 				if (Round >= Rounds) {
 					BattleStage = BattleStages.Finish;
-					if (WinByWaiting) {
+					if (WinByWaiting && MahState != ChallengeStates.Exceeded) {
 						MahState = ChallengeStates.Succeeded;
 					}
 				}
