@@ -63,13 +63,13 @@ public class NumberDisplay : MonoBehaviour {//Don't Mess With Digits[] (Seriousl
 		// Only the sign is stripped and the text cut to DecimalPoints places, e.g. 3.14159 with 2
 		// gives 3.14.
 		string num = number.ToString();
-		int decimalindex=num.LastIndexOf(".");
 		bool belowzero = number<0;
 		bool gone = number>0;
 		if(belowzero)
 		{
 		num=num.TrimStart(new char[]{'-'});
 		}
+		int decimalindex=num.LastIndexOf(".");
 		if(decimalindex>-1)
 		{
 			if(decimalindex+1 < num.Length -DecimalPoints)

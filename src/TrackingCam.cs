@@ -30,8 +30,8 @@ public class TrackingCam : MonoBehaviour
 				{
 					// The pull grows with squared distance, so far targets are closed on quickly;
 					// e.g. offset 1 gives 1 * .01 * 2 = .02 per frame, offset 2 gives 2 * .01 * 5
-					// = .1.
-					TC += pulldif * SnapRate * (1 + pulldif.sqrMagnitude);
+					// = .1. It never steps past the target.
+					TC += pulldif * Mathf.Min(1f, SnapRate * (1 + pulldif.sqrMagnitude));
 				}
 				// Stop camera at the bounds
 				if(TC.x > Bounds.x)

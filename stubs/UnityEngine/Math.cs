@@ -133,6 +133,7 @@ namespace UnityEngine
 		public static float Cos(float f) { return (float)Math.Cos(f); }
 		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
 		public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
+		public static float Min(float a, float b) { return Math.Min(a, b); }
 		/// <summary>Rounds half to even, as the engine does.</summary>
 		public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
 		public static float DeltaAngle(float current, float target)
