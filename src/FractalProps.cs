@@ -116,6 +116,12 @@ public class FractalProps : MonoBehaviour {
 		}
 	}
 
+	void OnDestroy () {
+		// The title scene builds its tree again when it loads again.
+		if (Source)
+			FUCKINGONCE = false;
+	}
+
 	//THE SON
 	public static bool FUCKINGONCE;
 }

@@ -75,6 +75,7 @@ public class RecordMode : MonoBehaviour {
 				delprog += Time.deltaTime;
 				if(delprog > DeleteLen)
 				{
+				delprog = 0;
 				switch(Selection)
 					{
 					case 0:

@@ -19,6 +19,7 @@ public class Shard : MonoBehaviour
 	public void Reset (List<GameObject> objies) 
     {
         Collected = false;
+        trackingisgo = false;
         Body.SetActive(true);
         Shado.SetActive(true);
         // -100 means no one has collected this shard yet.

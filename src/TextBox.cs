@@ -56,9 +56,10 @@ public class TextBox : MonoBehaviour {
                     if (!spaceSkip) {
                         if (Width > 0) {
                             // Wraps before a word that would reach Width, e.g. Width 10, column 7
-                            // and a four-letter word starts a new line.
+                            // and a four-letter word starts a new line; a word too long for a
+                            // whole line breaks where the line is full.
                             int breakSpot = text.IndexOfAny(" |".ToCharArray(), i);
-                            if (lineChar + (breakSpot - i) >= Width || (breakSpot == -1 && (lineChar + (text.Length - i) >= Width))) {
+                            if ((lineChar >= Width || lineChar > 0 && " |".IndexOf(text[i - 1]) >= 0) && (lineChar + (breakSpot - i) >= Width || (breakSpot == -1 && (lineChar + (text.Length - i) >= Width)))) {
                                 spaceSkip = true;
                             }
                         }
