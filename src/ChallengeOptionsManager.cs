@@ -423,15 +423,12 @@ public static class GlobalChallenge
     static Dictionary<int, ChallengeResults> Results;
     public static int LastChallengeID = 6;
     /// <summary>
-    /// Results is created once and replaced on erasing and on loading with no first-player name,
-    /// so a player's results never stand in for the local file's.
+    /// Results is made anew at each load and on erasing, so a player's results never stand in for
+    /// the local file's.
     /// </summary>
     public static void Initialize()
     {
-        if (Results == null)
-        {
-            Results = new Dictionary<int, ChallengeResults>();
-        }
+        Results = new Dictionary<int, ChallengeResults>();
         LoadChallengeStates();
         
     }
@@ -479,7 +476,6 @@ public static class GlobalChallenge
         if (String.IsNullOrEmpty(PlayerResources.ThePlayNames[Players.Woarn]))
         {
 
-            Results = new Dictionary<int, ChallengeResults>();
             FileStream fs = new FileStream(Application.persistentDataPath + "/CDN.cdn", FileMode.OpenOrCreate);
             BinaryReader br = new BinaryReader(fs);
 

@@ -743,10 +743,11 @@ public class TimeWar : MonoBehaviour {
                                     if (StillIn.Values.ElementAt(Q) == Round)
                                     {
                                         // Teammates knocked out together tie for their team once.
-                                        StillIn[StillIn.Keys.ElementAt(Q)] = int.MaxValue;
-                                        if (!Winner.Contains(PlayerResources.GetPlayerTeam(StillIn.Keys.ElementAt(Q))))
+                                        Players P = StillIn.Keys.ElementAt(Q);
+                                        StillIn[P] = int.MaxValue;
+                                        if (!Winner.Contains(PlayerResources.GetPlayerTeam(P)))
                                         {
-                                            Winner.Add(PlayerResources.GetPlayerTeam(StillIn.Keys.ElementAt(Q)));
+                                            Winner.Add(PlayerResources.GetPlayerTeam(P));
                                         }
                                     }
                                 }
@@ -781,9 +782,9 @@ public class TimeWar : MonoBehaviour {
                         }
                         else
                         {
-                            // The first tie starts sudden death. Everyone is marked out as of this
-                            // round, then only the tied teams are set back to int.MaxValue, so
-                            // only they spawn. Later ties just replay.
+                            // The first tie starts sudden death. Every player of a tied team stays
+                            // at int.MaxValue and everyone else is marked out as of this round, so
+                            // only the tied teams spawn. Later ties just replay.
                             if (!SuddenDeathActivated)
                             {
                                 BattleStage = BattleStages.Reset;
@@ -793,14 +794,8 @@ public class TimeWar : MonoBehaviour {
                                 LevelMusic = SuddenDeathMusic;
                                 for (int X = 0; X < StillIn.Count; X++)
                                 {
-                                    StillIn[StillIn.Keys.ElementAt(X)] = Round;
-                                }
-                                for (int X = 0; X < StillIn.Count; X++)
-                                {
-                                    if (Winner.Contains(PlayerResources.GetPlayerTeam(StillIn.Keys.ElementAt(X))))
-                                    {
-                                        StillIn[StillIn.Keys.ElementAt(X)] = int.MaxValue;
-                                    }
+                                    Players P = StillIn.Keys.ElementAt(X);
+                                    StillIn[P] = Winner.Contains(PlayerResources.GetPlayerTeam(P)) ? int.MaxValue : Round;
                                 }
                                 SuddenDeathActivated = true;
                             }
