@@ -90,7 +90,7 @@ public class BeginningSequence : MonoBehaviour
 	{
 		FileStream f = new FileStream(Application.persistentDataPath + "/OPN.cdn", FileMode.Create);
 		BinaryWriter WrFile = new BinaryWriter(f);
-		WrFile.Write(System.Convert.ToInt32(ParticipatingCombatants.Count));
+		WrFile.Write(ParticipatingCombatants.Count);
 		for(int i=0; i<ParticipatingCombatants.Count;i++)
 		{
 			ParticipatingCombatants[i].GetComponent<ScriptController>().ToByteArray(WrFile);

@@ -573,7 +573,7 @@ public static class GlobalChallenge
         {
             if (Results.ContainsKey(LastChallengeID) && !CheatingThisRound)
             {
-                if ((int)cr <= (int)ChallengeStates.Failed && Results[LastChallengeID].Status <= (int)ChallengeStates.Failed)
+                if (cr <= ChallengeStates.Failed && Results[LastChallengeID].Status <= (int)ChallengeStates.Failed)
                 {
 
                     Results[LastChallengeID].Attempts = Results[LastChallengeID].Attempts + 1;
@@ -590,7 +590,7 @@ public static class GlobalChallenge
         {
             if (PlayerzDataManag.Playerz[PlayerResources.ThePlayNames[Players.Woarn]].Results.ContainsKey(LastChallengeID) && !CheatingThisRound)
             {
-                if ((int)cr <= (int)ChallengeStates.Failed && PlayerzDataManag.Playerz[PlayerResources.ThePlayNames[Players.Woarn]].Results[LastChallengeID].Status <= (int)ChallengeStates.Failed)
+                if (cr <= ChallengeStates.Failed && PlayerzDataManag.Playerz[PlayerResources.ThePlayNames[Players.Woarn]].Results[LastChallengeID].Status <= (int)ChallengeStates.Failed)
                 {
 
                     PlayerzDataManag.Playerz[PlayerResources.ThePlayNames[Players.Woarn]].Results[LastChallengeID].Attempts = PlayerzDataManag.Playerz[PlayerResources.ThePlayNames[Players.Woarn]].Results[LastChallengeID].Attempts + 1;
@@ -628,9 +628,9 @@ public class ChallengeResults
     }
     public void ToBinary(BinaryWriter bw)
     {
-        bw.Write(Convert.ToInt32(ChallengeID));
-        bw.Write(Convert.ToInt32(Attempts));
-        bw.Write(Convert.ToInt32(Status));
+        bw.Write(ChallengeID);
+        bw.Write(Attempts);
+        bw.Write(Status);
     }
 
 

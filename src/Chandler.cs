@@ -62,7 +62,7 @@ public class Chandler : MonoBehaviour {
 
             }
         }
-        this.GetComponent<PointNavigator>().Point = (Vector2)Track.transform.position;
+        this.GetComponent<PointNavigator>().Point = Track.transform.position;
         // Navigation is off while falling; AttheTop turns it back on.
         this.GetComponent<PointNavigator>().enabled = CanChangeDirection;
         

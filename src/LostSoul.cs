@@ -93,7 +93,7 @@ public class LostSoul : MonoBehaviour {
 			if(GoalTime > 0){
 				// Linear blend; fptime is not clamped, so it can briefly overshoot Des before the
 				// next leg starts.
-				transform.position = (Vector3)(Des * (fptime/GoalTime) + Cur * ((1) - (fptime/GoalTime)));
+				transform.position = Des * (fptime/GoalTime) + Cur * ((1) - (fptime/GoalTime));
 						}
 			if (Forward) {
 					// Scoring or death switches from following forward to rewinding from the

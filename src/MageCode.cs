@@ -73,7 +73,7 @@ public class MageCode : MonoBehaviour {
 	}
 	public void MahDrownCheck(){
 		if (!GetComponent <CharacterStats> ().Deceased) {
-						Collider2D[] spk = Physics2D.OverlapPointAll ((Vector2)transform.position);
+						Collider2D[] spk = Physics2D.OverlapPointAll (transform.position);
 						for (int i = 0; i < spk.Length; i++) {
 								if (spk [i].tag == "Water") {
 										spk [i].GetComponent <WaterSection> ().DrownMe (gameObject);

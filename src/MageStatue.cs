@@ -130,7 +130,7 @@ public class MageStatue : MonoBehaviour {
 	}
 	public void Shoot(){
 
-		GameObject rera = (GameObject)Instantiate ((Object)StatueShot, ShotSpot.transform.position, new Quaternion ());
+		GameObject rera = (GameObject)Instantiate (StatueShot, ShotSpot.transform.position, new Quaternion ());
 		MagicShot MS = rera.GetComponent <MagicShot>();
 		MS.ShotVelocity = ShotNormal * ShotSpeed * ShotSpeedModifier;
 		rera.GetComponent <AudioSource>().pitch = 1f + partch;

@@ -109,10 +109,10 @@ public class NumberDisplay : MonoBehaviour {//Don't Mess With Digits[] (Seriousl
 					Digits[i].GetComponent<SpriteRenderer>().enabled=true;
 					Digits[i].GetComponent<SpriteRenderer>().sprite=LookupSprites['0'];
 				}
-			}else if(LookupSprites.ContainsKey(num[i].ToString()[0]))
+			}else if(LookupSprites.ContainsKey(num[i]))
 			{
 				Digits[i].GetComponent<SpriteRenderer>().enabled=true;
-				Digits[i].GetComponent<SpriteRenderer>().sprite=LookupSprites[num[i].ToString()[0]];
+				Digits[i].GetComponent<SpriteRenderer>().sprite=LookupSprites[num[i]];
 			}
 		}
 		// When HideIfEmpty is on, zero hides every digit and any other value shows them.

@@ -53,7 +53,7 @@ public class PathDrawrer : MonoBehaviour {
         transform.rotation = Quaternion.Euler(new Vector3(0, 0, RotFromFacing()));
 
 
-        LastPoint = (Vector2)Pos;
+        LastPoint = Pos;
     }
     private void PlaceMarker()
     {
@@ -64,8 +64,8 @@ public class PathDrawrer : MonoBehaviour {
         {
             MyPath[PathIndex].transform.position = transform.position;
             MyPath[PathIndex].transform.rotation = Quaternion.Euler(new Vector3(0, 0, RotFromFacing()));
-            LastPoint = (Vector2)transform.position;
-            Collider2D[] resCheck = Physics2D.OverlapPointAll((Vector2)transform.position);
+            LastPoint = transform.position;
+            Collider2D[] resCheck = Physics2D.OverlapPointAll(transform.position);
             MyPath[PathIndex].SetActive(true);
             // Reset first, because a reused marker may still be flashing from an earlier trace on
             // water.

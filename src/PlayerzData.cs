@@ -96,16 +96,16 @@ public class PlayerzData
         bw.Write(NameCode[2]);
         bw.Write(NameCode[3]);
 
-        bw.Write(Convert.ToInt32(Knights));
-        bw.Write(Convert.ToInt32(Mages));
-        bw.Write(Convert.ToInt32(Builders));
+        bw.Write(Knights);
+        bw.Write(Mages);
+        bw.Write(Builders);
 
-        bw.Write(Convert.ToInt32(Games));
-        bw.Write(Convert.ToInt32(Wins));
+        bw.Write(Games);
+        bw.Write(Wins);
 
         // The count is written before the results so the reader knows how many ChallengeResults
         // follow.
-        bw.Write(Convert.ToInt32(Results.Keys.Count));
+        bw.Write(Results.Keys.Count);
         for (int i = 0; i < Results.Keys.Count; ++i)
         {
             Results.Values.ElementAt(i).ToBinary(bw);

@@ -40,7 +40,7 @@ public class ScriptController : MonoBehaviour
         int clss = System.Convert.ToInt32(MahStats.MahClass);
         bw.Write(System.Convert.ToInt32(clss));
         bw.Write(System.Convert.ToInt32(MahStats.MahTeam));
-        bw.Write(System.Convert.ToInt32(ThaScript.Count));
+        bw.Write(ThaScript.Count);
         for (int i = 0; i < ThaScript.Count; i++)
         {
             ThaScript[i].ToByteArray(bw);

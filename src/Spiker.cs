@@ -52,11 +52,11 @@ public class Spiker : MonoBehaviour {
         {
             if (movewords.x > 0)
             {
-                Instantiate(TinkDust, (Vector3)((Vector2)transform.position - movenorm * 0.16f), Quaternion.Euler(new Vector3(0, 0, 180)));
+                Instantiate(TinkDust, (Vector2)transform.position - movenorm * 0.16f, Quaternion.Euler(new Vector3(0, 0, 180)));
             }
             else
             {
-                Instantiate(TinkDust, (Vector3)((Vector2)transform.position - movenorm * 0.16f), Quaternion.Euler(new Vector3(0, 0, 0)));
+                Instantiate(TinkDust, (Vector2)transform.position - movenorm * 0.16f, Quaternion.Euler(new Vector3(0, 0, 0)));
             }
 
         }
@@ -64,11 +64,11 @@ public class Spiker : MonoBehaviour {
         {
             if (movewords.y > 0)
             {
-                Instantiate(TinkDust, (Vector3)((Vector2)transform.position - movenorm * 0.16f), Quaternion.Euler(new Vector3(0, 0, -90)));
+                Instantiate(TinkDust, (Vector2)transform.position - movenorm * 0.16f, Quaternion.Euler(new Vector3(0, 0, -90)));
             }
             else
             {
-                Instantiate(TinkDust, (Vector3)((Vector2)transform.position - movenorm * 0.16f), Quaternion.Euler(new Vector3(0, 0, 90)));
+                Instantiate(TinkDust, (Vector2)transform.position - movenorm * 0.16f, Quaternion.Euler(new Vector3(0, 0, 90)));
             }
         }
     }

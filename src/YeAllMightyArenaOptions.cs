@@ -50,11 +50,11 @@ public static void SaveOrptions ()
 	ReroadWrite[0]=(byte)VictoryPoints;
 	ReroadWrite[1]=(byte)RoundLength;
 	ReroadWrite[2]=(byte)Rounds;
-	ReroadWrite[3]=(byte)(int)Mode;
-	ReroadWrite[4]=(byte)(int)ArenaID;
+	ReroadWrite[3]=(byte)Mode;
+	ReroadWrite[4]=(byte)ArenaID;
 	ReroadWrite[5]= QuickPick==true ? (byte)1:(byte)0;
 	ReroadWrite[6]= FriendlyFire==true ? (byte)1:(byte)0;
-	ReroadWrite[7] = (byte)(int)SelMod;
+	ReroadWrite[7] = (byte)SelMod;
 	for (int i = 0; i < ReroadWrite.Length; i++)
 	{
 		binRed.Write(ReroadWrite[i]);
