@@ -532,8 +532,7 @@ public static class GlobalChallenge
             if (PlayerzDataManag.Playerz[PlayerResources.ThePlayNames[Players.Woarn]].Results.ContainsKey(id))
             {
 
-                ChallengeStates CS = (ChallengeStates)PlayerzDataManag.Playerz[PlayerResources.ThePlayNames[Players.Woarn]].Results[id].Status;
-                return CS;
+                return (ChallengeStates)PlayerzDataManag.Playerz[PlayerResources.ThePlayNames[Players.Woarn]].Results[id].Status;
             }
             return ChallengeStates.NeverTried;
             

@@ -8,7 +8,6 @@ public class FlagResponse : MonoBehaviour {
 	//Every frame, we're checking to see if a flag drops this
 	//Slightly improved, finds owning flag not taken by its own team
 	void OnTriggerStay2D(Collider2D col){
-		int FlagBlueRedGreenNone=0;
 		if (col.tag == "Flag"){
 			CanBePickedUp F = GetComponent<CanBePickedUp>();
 			CanBePickedUp P = col.gameObject.GetComponent<CanBePickedUp>();

@@ -45,7 +45,6 @@ public class HauntedPickup : MonoBehaviour {
 	void OnTriggerEnter2D(Collider2D col){
 		//To pick up
 		if (col.gameObject.layer == 8){//Player layer
-			CharacterStats mah = col.gameObject.GetComponent<CharacterStats>(); //Yeah I do this
 			GetComponent<AudioSource>().Play();
 			CurrentOwner = col.gameObject;
 			owned = true;

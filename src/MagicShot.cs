@@ -41,8 +41,7 @@ public class MagicShot : MonoBehaviour {
 		if(col.tag=="Shield")//Are you going to hit the Knight's shield? Because it blocks stuff and pings things.
 		{
 			col.transform.parent.parent.GetComponent<KnightCode>().AddCharge();
-			float pind = .843f + (col.transform.parent.parent.GetComponent<KnightCode>().Charges * .157f);
-			col.GetComponent<AudioSource>().pitch = pind;
+			col.GetComponent<AudioSource>().pitch = .843f + (col.transform.parent.parent.GetComponent<KnightCode>().Charges * .157f);
 			col.GetComponent<AudioSource>().Play();
 			return true;
 		}

@@ -35,11 +35,9 @@ public class NameSignIn : MonoBehaviour {
 			{
 				Lookup[SelIndex]=Key.Length-1;
 			}
-			int cur = Lookup[SelIndex];
-			WorkinName[SelIndex] = Key[cur];
-			string txt = new string(WorkinName);
+			WorkinName[SelIndex] = Key[Lookup[SelIndex]];
 			Text.GetComponent<TextBox>().TextCOl=Color.white;
-			Text.GetComponent<TextBox>().MahString=txt;//Update the text to account for the name changes.
+			Text.GetComponent<TextBox>().MahString=new string(WorkinName);//Update the text to account for the name changes.
 		}
 		
 

@@ -36,8 +36,7 @@ public class PauseManager : MonoBehaviour {
         }
         else
         {
-            GameObject CMngr = GameObject.Find("ChallengeManager");
-            TimeWarRef = CMngr;
+            TimeWarRef = GameObject.Find("ChallengeManager");
             IsArena = false;
             Unpause();
         }

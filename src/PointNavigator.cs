@@ -68,12 +68,10 @@ public class PointNavigator : MonoBehaviour
 	void Update ()
 	{
 		dis =((Vector2)transform.position - Point).magnitude;
-		float hit = 24f;
 		float wer = LeftRightWrap (transform.position, transform.position + (Vector3)rememberedvel * Time.fixedDeltaTime, 
 			Point);
 		Vector3 destination = Point - (Vector2)transform.position;
 		angle = Mathf.Atan2 (destination.y, destination.x) * Mathf.Rad2Deg;
-		Vector3 MA = Point - (Vector2)transform.position;
 		float rotang = Mathf.Atan2 (rigidbody2D.velocity.y, rigidbody2D.velocity.x) * Mathf.Rad2Deg;
 		float rotdiff = Mathf.DeltaAngle (rotang, angle);
 		Wer = wer;
@@ -102,8 +100,6 @@ public class PointNavigator : MonoBehaviour
 		BT.Port = false;
 		
 	
-		float BoatFriction = Mathf.Abs (MagicDragNumber * rigidbody2D.velocity.magnitude);
-		float BoatTurnRotationpersec = Mathf.Abs (rotdiff / BT.RotationSpeed);
 		// Turn direction comes from the cross product sign: below zero the point lies to the right
 		// (starboard); exactly 0 sets neither flag.
 		if (Mathf.Abs (rotdiff) > 5)

@@ -70,7 +70,6 @@ public class RecordMode : MonoBehaviour {
 				Input.GetButton("PlayerThreeAct1") && PlayerResources.PlayerIsIn(Players.Shree) ||
 				Input.GetButton("PlayerFourAct1") && PlayerResources.PlayerIsIn(Players.Fuor))
 			{
-				TimeModes tm = TimeModes.None;
 				HoldToDelete.SetActive(true);
 				delprog += Time.deltaTime;
 				if(delprog > DeleteLen)

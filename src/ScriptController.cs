@@ -36,9 +36,7 @@ public class ScriptController : MonoBehaviour
     /// </summary>
     public void ToByteArray(BinaryWriter bw)
     {
-        List<byte> b = new List<byte>();
-        int clss = System.Convert.ToInt32(MahStats.MahClass);
-        bw.Write(System.Convert.ToInt32(clss));
+        bw.Write(System.Convert.ToInt32(MahStats.MahClass));
         bw.Write(System.Convert.ToInt32(MahStats.MahTeam));
         bw.Write(ThaScript.Count);
         for (int i = 0; i < ThaScript.Count; i++)

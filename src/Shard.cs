@@ -77,8 +77,7 @@ public class Shard : MonoBehaviour
                 Body.SetActive(false);
                 Shado.SetActive(false);
                 Collected = true;
-                GameObject comeon = GameObject.Find("ShardManager");
-                comeon.GetComponent<ShardManager>().CollectedShard();
+                GameObject.Find("ShardManager").GetComponent<ShardManager>().CollectedShard();
             }
         }
     }

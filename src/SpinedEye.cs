@@ -196,8 +196,7 @@ public class SpinedEye : MonoBehaviour {
     /// </summary>
     public void Switcher()
     {
-        int x = SwitchDirection();
-        this.FacingDirection = x;
+        this.FacingDirection = SwitchDirection();
         Anim.SetInteger("Direction", this.FacingDirection);
         Anim.ResetTrigger("Collide");
         this.IndicateDirection = false;

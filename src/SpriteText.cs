@@ -50,7 +50,6 @@ public class SpriteText : MonoBehaviour {
             GameObject gor = new GameObject();
 
             gor.name = "Text" + curindex;
-            Vector3 initPost = post;
             NewLinePlease = false;
             bool NewLine = false;
             int NewLineCount = 0;

@@ -21,9 +21,8 @@ public class TeamChooser : MonoBehaviour {
 
     private void CheckWithPlayerResources() {
         if (PlayerResources.GetPlayerStatus(MahPlayer) != PlayerStatus.NotIn) {
-            Teams t = PlayerResources.GetPlayerTeam(MahPlayer);
             // Assumes the Teams value equals the TeamColor index.
-            CurrentTeam = (int)t;
+            CurrentTeam = (int)PlayerResources.GetPlayerTeam(MahPlayer);
         }
     }
 

@@ -202,8 +202,7 @@ public class TimeWar : MonoBehaviour {
                 H.GetComponent<NumberDisplay>().DisplayColor = PlayerArray[X].GetComponent<PlayerManager>().MahColor;
                 H.GetComponent<ScoreBox>().AbilityBox.GetComponent<SpriteRenderer>().sprite = PlayerResources.GetAbilityBox(W[X]);
                 H.GetComponent<ScoreBox>().Shard.GetComponent<SpriteRenderer>().sprite = PlayerResources.GetFlag(W[X]);
-                string PlayerDude = PlayerResources.ThePlayNames[W[X]];
-                H.GetComponent<ScoreBox>().ConditionText.GetComponent<TextBox>().MahString = PlayerDude;
+                H.GetComponent<ScoreBox>().ConditionText.GetComponent<TextBox>().MahString = PlayerResources.ThePlayNames[W[X]];
                 // In stock the board starts at the life count and counts down.
                 if (YeAllMightyArenaOptions.Mode == ScoringModes.Stock)
                 {
