@@ -74,12 +74,12 @@ public class Boatmovement : MonoBehaviour
 		// second and a 0.02 step that is 5.4 degrees per step. A stopped boat cannot turn.
 		float rotation = Mathf.Atan2(rigidbody2D.velocity.y,rigidbody2D.velocity.x)*57.2957795f;//Convert to degrees
 		rotation+=RotationSpeed*Time.fixedDeltaTime;
-		rigidbody2D.velocity = new Vector2(Mathf.Cos(rotation*.0174532925f),Mathf.Sin(rotation*.0174532925f))*rigidbody2D.velocity.magnitude;
+		rigidbody2D.velocity = new Vector2(Mathf.Cos(rotation*Mathf.Deg2Rad),Mathf.Sin(rotation*Mathf.Deg2Rad))*rigidbody2D.velocity.magnitude;
 	}
 	public void TurnRight()
 	{
 		float rotation = Mathf.Atan2(rigidbody2D.velocity.y,rigidbody2D.velocity.x)*57.2957795f;//Convert to degrees
 		rotation-=RotationSpeed*Time.fixedDeltaTime;
-		rigidbody2D.velocity = new Vector2(Mathf.Cos(rotation*.0174532925f),Mathf.Sin(rotation*.0174532925f))*rigidbody2D.velocity.magnitude;
+		rigidbody2D.velocity = new Vector2(Mathf.Cos(rotation*Mathf.Deg2Rad),Mathf.Sin(rotation*Mathf.Deg2Rad))*rigidbody2D.velocity.magnitude;
 	}
 }

@@ -360,9 +360,8 @@ public class ChallengeManager : MonoBehaviour {
 			}
 				for (int i =0; i<NowPlay; i++) {
 					PlayerSpawn[i].GetComponent<PlayerManager>().PlayerSelecting = false;
-					// A value of 0 means no class was chosen, so a random class from 1 to 3 is
-					// used.
-					if (PlayerSpawn[i].GetComponent<PlayerManager>().LastPlayerBattleSelection == 0) {
+					// WHOCAREZ means no class was chosen, so a random class from 1 to 3 is used.
+					if (PlayerSpawn[i].GetComponent<PlayerManager>().LastPlayerBattleSelection == BattleClasses.WHOCAREZ) {
 						PlayerSpawn[i].GetComponent<PlayerManager>().LastPlayerBattleSelection = (BattleClasses)Random.Range(1, 4);
 					}
 					PlayerManager player = PlayerSpawn[i].GetComponent<PlayerManager>();

@@ -615,7 +615,7 @@ public class ChallengeResults
     public int ChallengeID;
     public ChallengeResults(int id) //default constructor
     {
-        Status = 0;
+        Status = (int)ChallengeStates.NeverTried;
         Attempts = 0;
         ChallengeID = id;
     }

@@ -241,7 +241,7 @@ public class TimeWar : MonoBehaviour {
 
     /// <summary>
     /// Ends the round when nobody is Participating, or, outside crown, CTF and hill modes, when all
-    /// who are left share a team. Team value 0 counts as unset.
+    /// who are left share a team. Teams.None counts as unset.
     /// </summary>
     public static void CheckCombatantNumber()
     {
@@ -253,13 +253,13 @@ public class TimeWar : MonoBehaviour {
 
         bool M = true;
         bool A = true;
-        Teams X = 0;
+        Teams X = Teams.None;
         for (int Y = 0; Y < ParticipatingCombatants.Count; Y++)
         {
             if (ParticipatingCombatants[Y].GetComponent<CharacterMovement>().Participating)
             {
                 M = false;
-                if (X == 0)
+                if (X == Teams.None)
                 {
                     X = ParticipatingCombatants[Y].GetComponent<CharacterStats>().MyPlayer.MahTeam;
                 }
@@ -306,9 +306,9 @@ public class TimeWar : MonoBehaviour {
     {
         if (YeAllMightyArenaOptions.Mode == ScoringModes.DeathMatch)
         {
-            // A kill by a teammate, or by no team (0), gives the victim a negative point.
+            // A kill by a teammate, or by no team (Teams.None), gives the victim a negative point.
             // Otherwise the point goes to the killer's fighter.
-            if (meidid.GetComponent<CharacterStats>().MahTeam == atthehandsof || atthehandsof == 0)
+            if (meidid.GetComponent<CharacterStats>().MahTeam == atthehandsof || atthehandsof == Teams.None)
             {
                 GameObject H = Instantiate(PlayerResources.GetPoint(PlayerResources.PlayerFromTeam(meidid.GetComponent<CharacterStats>().MahTeam)), meidid.transform.position, new Quaternion()) as GameObject;
                 H.GetComponent<PointScore>().MahParent = meidid;
