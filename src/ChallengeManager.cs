@@ -447,9 +447,9 @@ public class ChallengeManager : MonoBehaviour {
 					if (som != null) {
 						som.Reset();
 					}
-					BlowUpAble buy = ResetMe[i].GetComponent<BlowUpAble>();
-					if (buy != null) {
-						buy.Reset();
+					BlowUpAble bua = ResetMe[i].GetComponent<BlowUpAble>();
+					if (bua != null) {
+						bua.Reset();
 					}
 					StatueManager statMan = ResetMe[i].GetComponent<StatueManager>();
 					if (statMan != null) {
@@ -471,9 +471,9 @@ public class ChallengeManager : MonoBehaviour {
 					if (zm!= null) {
 						zm.Reset();
 					}
-					NameSpawner squeeze = ResetMe[i].GetComponent<NameSpawner>();
-					if (squeeze != null) {
-						squeeze.Reset();
+					NameSpawner ns = ResetMe[i].GetComponent<NameSpawner>();
+					if (ns != null) {
+						ns.Reset();
 					}
 				}
 				GetComponent<AudioSource>().clip = LevelMusic;

@@ -51,10 +51,10 @@ public class Chandler : MonoBehaviour {
         {
             // Compares the track with the position half a second ahead at current velocity, so the
             // fall starts slightly before reaching it.
-            float z = ((Vector2)Track.transform.position - ((Vector2)this.transform.position + this.rigidbody2D.velocity * .5f)).magnitude;
+            float dist = ((Vector2)Track.transform.position - ((Vector2)this.transform.position + this.rigidbody2D.velocity * .5f)).magnitude;
             // Distance threshold of 0.066 units; setting AttackInProg stops the trigger repeating
             // while falling.
-            if (z < .066f)
+            if (dist < .066f)
             {
                 this.GetComponent<Animator>().SetTrigger("OkFall");
                 this.CanChangeDirection = false;
@@ -82,7 +82,7 @@ public class Chandler : MonoBehaviour {
     public void Squish()
     {
         PlayThud();
-        bool selfhurt = false;
+        bool ownerhurt = false;
         Collider2D[] OO = Physics2D.OverlapCircleAll(this.transform.position, .1f);
         for(int i = 0; i < OO.Length; i++)
         {
@@ -91,14 +91,14 @@ public class Chandler : MonoBehaviour {
                 // CurrentOwner must be set while hostile, or this throws.
                 if (OO[i].gameObject.transform == Track.GetComponent<HauntedPickup>().CurrentOwner.transform)
                 {
-                    selfhurt = true;
+                    ownerhurt = true;
                 }
                 GameObject G =(GameObject)Instantiate(KillDust, OO[i].transform.position, new Quaternion());
                 G.GetComponent<SpriteRenderer>().sprite = OO[i].GetComponent<SpriteRenderer>().sprite;
                 OO[i].GetComponent<CharacterStats>().GetHit(Teams.None, this.gameObject);
             }
         }
-        if (selfhurt)
+        if (ownerhurt)
         {
             ReleaseMah();
         }

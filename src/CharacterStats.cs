@@ -121,10 +121,10 @@ public class CharacterStats : MonoBehaviour {
 			}
 			else
 			{
-				GameObject cm_ = GameObject.Find("ChallengeManager");
-				if(cm_ != null)
+				GameObject chally = GameObject.Find("ChallengeManager");
+				if(chally != null)
 				{
-					ChallengeManager cm = cm_.GetComponent<ChallengeManager>();
+					ChallengeManager cm = chally.GetComponent<ChallengeManager>();
 					cm.CharacterDied(gameObject);
 				}
 				else

@@ -28,19 +28,19 @@ public class DustBurster : MonoBehaviour {
 
 	public void Burst()
 	{
-		Vector3 JustInCase = Vector3.zero;
+		Vector3 dir = Vector3.zero;
 		for(int i = 0; i < TotalBursted; i++)
 		{
 			// Particles are spaced evenly around a circle, offset by the built-up rotation, e.g. 4
 			// particles at rotation 0 go out at 0, 90, 180 and 270 degrees.
 			float deg = 360f*i/TotalBursted + amntrottied;
-			JustInCase = new Vector3(Mathf.Cos(deg*Mathf.Deg2Rad),Mathf.Sin(deg*Mathf.Deg2Rad),0);
+			dir = new Vector3(Mathf.Cos(deg*Mathf.Deg2Rad),Mathf.Sin(deg*Mathf.Deg2Rad),0);
 
 			GameObject goo = Instantiate(ToCreate,transform.position,Quaternion.Euler(new Vector3(0,0,deg))) as GameObject;
 
 			// The vector goes through Vector2 so the z part is 0 and particles only move in the
 			// plane.
-			goo.GetComponent<PixelDust>().move = (Vector3)(Vector2)JustInCase*Speed;
+			goo.GetComponent<PixelDust>().move = (Vector3)(Vector2)dir*Speed;
 			goo.GetComponent<SpriteRenderer>().sprite = WithThis;
 			goo.GetComponent<SpriteRenderer>().color = AndThisColor;
 

@@ -130,10 +130,10 @@ public class MageStatue : MonoBehaviour {
 	}
 	public void Shoot(){
 
-		GameObject rera = (GameObject)Instantiate (StatueShot, ShotSpot.transform.position, new Quaternion ());
-		MagicShot MS = rera.GetComponent <MagicShot>();
+		GameObject shot = (GameObject)Instantiate (StatueShot, ShotSpot.transform.position, new Quaternion ());
+		MagicShot MS = shot.GetComponent <MagicShot>();
 		MS.ShotVelocity = ShotNormal * ShotSpeed * ShotSpeedModifier;
-		rera.GetComponent <AudioSource>().pitch = 1f + partch;
+		shot.GetComponent <AudioSource>().pitch = 1f + partch;
 		scl = 1f;
 	}
 	private float scl = 1f;

@@ -40,11 +40,11 @@ public class MagicShooter : MonoBehaviour {
 			}
 			MagicShot MS = ((GameObject)Instantiate(Shot, transform.position, new Quaternion())).GetComponent <MagicShot>();
 			MS.ShotParent = transform.parent.parent;
-			float mgei = transform.parent.parent.GetComponent <MageCode>().ChargeAmnt;
+			float charge = transform.parent.parent.GetComponent <MageCode>().ChargeAmnt;
 			// Mage charge raises speed and its cap, e.g. 1 second of charge gives speed 9 and
 			// MaxSpeed 5.5.
-			MS.ShotVelocity = ShotVe * (ShotSpeed+mgei*3f);
-			MS.MaxSpeed = 4f+mgei*1.5f;
+			MS.ShotVelocity = ShotVe * (ShotSpeed+charge*3f);
+			MS.MaxSpeed = 4f+charge*1.5f;
 				} else {
 			CreateShot = false;
 				}

@@ -100,7 +100,7 @@ public class MagicShot : MonoBehaviour {
 
 					if(TimeWar.FriendlyFire || (!TimeWar.FriendlyFire && col.GetComponent<CharacterStats>().MahTeam!=OwningTeam))//Check for friendly fire and stuff. 
 					{
-						bool shewent=false;
+						bool shieldhit=false;
 						bool swordhit=false;
 
 		// A sword or shield anywhere inside the shot's radius blocks the kill, even if the trigger
@@ -119,12 +119,12 @@ public class MagicShot : MonoBehaviour {
 		{
 			if(ShieldReaction(cols[i]))
 			{
-				shewent=true;
+				shieldhit=true;
 				break;
 			}
 		}
 						
-						if(!shewent && !swordhit)
+						if(!shieldhit && !swordhit)
 						{
 							// Three dust copies of the victim's current death frame: one flies
 							// straight away from the shot at speed 2, the other two at random

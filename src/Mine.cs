@@ -11,7 +11,7 @@ public class Mine : MonoBehaviour {
 	public float DeathTime = .5f;
 	public Teams MahTeam;
 	public GameObject CreatedBy;
-	private float TotalMoved;
+	private float TimeSoFar;
 	public float DelayTime;
 	private float DelayedSoFar;
 	private bool Tripped;
@@ -114,9 +114,8 @@ public class Mine : MonoBehaviour {
 		}
 		if(Going)
 		{
-			// Counts time since launch, not distance.
-			TotalMoved += Time.deltaTime;
-			if(TotalMoved>DeathTime)
+			TimeSoFar += Time.deltaTime;
+			if(TimeSoFar>DeathTime)
 			{
 				Destroy(gameObject);
 			}

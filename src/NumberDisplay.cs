@@ -64,7 +64,7 @@ public class NumberDisplay : MonoBehaviour {//Don't Mess With Digits[] (Seriousl
 		// gives 3.14.
 		string num = number.ToString();
 		bool belowzero = number<0;
-		bool gone = number>0;
+		bool abovezero = number>0;
 		if(belowzero)
 		{
 		num=num.TrimStart(new char[]{'-'});
@@ -93,7 +93,7 @@ public class NumberDisplay : MonoBehaviour {//Don't Mess With Digits[] (Seriousl
 			if(belowzero)
 			{
 				Digits[i].GetComponent<SpriteRenderer>().color = Color.red;
-			}else if(gone && DisplayPositive)
+			}else if(abovezero && DisplayPositive)
 			{
 				Digits[i].GetComponent<SpriteRenderer>().color = Color.green;
 

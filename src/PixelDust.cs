@@ -19,7 +19,7 @@ public class PixelDust : MonoBehaviour {
 	public float arlpha = 1f;
 
     public float flipSpeed = 0.06f;
-    private bool notset = false;
+    private bool inited = false;
     private Vector3 initScale;
     private Vector3 initMove;
     private float initArlpha;
@@ -28,14 +28,14 @@ public class PixelDust : MonoBehaviour {
 	void Start () {
         darendz = GetComponent<SpriteRenderer>();
         darendz.color = new Color(darendz.color.r, darendz.color.g, darendz.color.b, arlpha);
-        if(!notset)
+        if(!inited)
         {
             initTimers = Timers;
             initArlpha = arlpha;
             initMove = move;
             initScale = transform.localScale;
         }
-        notset = true;
+        inited = true;
 	}
 
     /// <summary>

@@ -125,9 +125,9 @@ public static class PlayerzDataManag
         FileStream fs = new FileStream(Application.persistentDataPath + "/PDN.cdn", FileMode.Create);
         BinaryWriter bw = new BinaryWriter(fs);
 
-        for (int file = 0; file < Playerz.Keys.Count; ++file)
+        for (int i = 0; i < Playerz.Keys.Count; ++i)
         {
-            Playerz.Values.ElementAt(file).SaveMeDartaz(bw);
+            Playerz.Values.ElementAt(i).SaveMeDartaz(bw);
         }
         bw.Close();
         fs.Close();

@@ -18,7 +18,7 @@ public class PointNavigator : MonoBehaviour
 	private Boatmovement BT;
 	public float dis;
 	Vector3 initpos;
-	int ReserveCount;
+	int ReserveIndex;
 	private float TurningDiameter;
 	
 	/// <summary>
@@ -28,7 +28,7 @@ public class PointNavigator : MonoBehaviour
 	public void Reset ()
 	{
 		BT = GetComponent<Boatmovement> ();
-		ReserveCount = 0;
+		ReserveIndex = 0;
 		if(ReservePoints.Length >0)
 		{
 		transform.position = initpos;
@@ -80,11 +80,11 @@ public class PointNavigator : MonoBehaviour
 		// A waypoint counts as reached once it is closer than one step's speed; the index wraps
 		// back to 0 after the last point.
 		if (dis < rememberedvel.magnitude && ReservePoints.Length> 0) {
-			ReserveCount ++;
-			if(ReserveCount>=ReservePoints.Length){
-				ReserveCount = 0;
+			ReserveIndex ++;
+			if(ReserveIndex>=ReservePoints.Length){
+				ReserveIndex = 0;
 			}
-			Point = ReservePoints[ReserveCount].transform.position;
+			Point = ReservePoints[ReserveIndex].transform.position;
 		}
 		
 		// Brakes only when misaligned by more than 5 degrees and dis·speed is under the turning

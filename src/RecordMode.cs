@@ -21,7 +21,7 @@ public class RecordMode : MonoBehaviour {
 	float delprog;
 	public float DeleteLen = 3;
 	
-	void MoveTeam(){
+	void MoveSelectors(){
 		// Wraps the selection and positions the two selectors either side of the option using its
 		// width; OrptionsWidth must match Orptions in length.
 		if(Selection >= Orptions.Length){
@@ -52,7 +52,7 @@ public class RecordMode : MonoBehaviour {
 			{
 				HoldToDelete.SetActive(false);
 				Selection--;
-				MoveTeam();
+				MoveSelectors();
 				delprog = 0;
 			}
 			if(Input.GetButtonDown("PlayerOneDown") && PlayerResources.PlayerIsIn(Players.Woarn) ||
@@ -62,7 +62,7 @@ public class RecordMode : MonoBehaviour {
 			{
 				HoldToDelete.SetActive(false);
 				Selection++;
-				MoveTeam();
+				MoveSelectors();
 			}
 			// Holding Act1 accumulates time; releasing resets it, so the hold must be continuous.
 			if(Input.GetButton("PlayerOneAct1") && PlayerResources.PlayerIsIn(Players.Woarn) ||

@@ -7,7 +7,7 @@ using UnityEngine;
 public class ResetSpawner : MonoBehaviour {
 	public GameObject TemplateObjie;
 	GameObject instance;
-	bool PositionSet;
+	bool Registered;
 	public void Reset(){
 		if (instance != null) {
 				Chandler c = instance.GetComponent<Chandler>();
@@ -25,9 +25,9 @@ public class ResetSpawner : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Registers with TimeWar once, so Reset is called for it alongside the pickups.
-		if(!PositionSet)
+		if(!Registered)
 		{
-		PositionSet = true;
+		Registered = true;
 		TimeWar.PickupAdd(gameObject);
 		}
 	}

@@ -54,7 +54,7 @@ public class ResultGraph : MonoBehaviour {
 		RoundDisplay.transform.position = new Vector3(NumberOfRounds*-.12f,.2f,0);
 		float MaxScore = float.MinValue;
 		float AvailRoundLader = YeAllMightyArenaOptions.RoundLength;
-		int[] IndividualMax = new int[playasses.Length];
+		int[] RunningTotal = new int[playasses.Length];
 		List< List<GameObject>> carriedDots = new List< List<GameObject>>();
 		
 		for(int i = 0;i<playasses.Length;i++){
@@ -65,9 +65,9 @@ public class ResultGraph : MonoBehaviour {
 		// graph.
 		for(int j = 0;j<NumberOfRounds;j++){
 			for(int i = 0;i<playasses.Length;i++){
-			IndividualMax[i]+= RounderResulter[j].ThisRoundPoints[i];
-			if(IndividualMax[i]>MaxScore){
-				MaxScore = IndividualMax[i];
+			RunningTotal[i]+= RounderResulter[j].ThisRoundPoints[i];
+			if(RunningTotal[i]>MaxScore){
+				MaxScore = RunningTotal[i];
 			}
 			}
 		}
@@ -78,7 +78,7 @@ public class ResultGraph : MonoBehaviour {
 		
 		GraphStuff = new List<GameObject>();
 		// Reset so the second pass rebuilds the same running totals per round.
-		IndividualMax = new int[playasses.Length];
+		RunningTotal = new int[playasses.Length];
 		for(int j = 0;j<NumberOfRounds;j++){
 			for(int i = 0;i<playasses.Length;i++){
 				Color colorr = PlayerResources.GetColor(playasses[i]);
@@ -91,9 +91,9 @@ public class ResultGraph : MonoBehaviour {
 				newdisplay.transform.parent = RoundDisplay.transform;
 				
 				GameObject newdisplay2 = Instantiate(PlayerPointGraphTemplate) as GameObject;
-				IndividualMax[i]+= RounderResulter[j].ThisRoundPoints[i];
+				RunningTotal[i]+= RounderResulter[j].ThisRoundPoints[i];
 				newdisplay2.GetComponent<GraphPoint>().GraphMax = MaxScore;
-				newdisplay2.GetComponent<GraphPoint>().Value = IndividualMax[i];
+				newdisplay2.GetComponent<GraphPoint>().Value = RunningTotal[i];
 				newdisplay2.GetComponent<GraphPoint>().Last = j == NumberOfRounds-1;
 				newdisplay2.GetComponent<GraphPoint>().YScale = YHeight;
 				newdisplay2.GetComponent<GraphPoint>().SetColor(colorr);

@@ -34,22 +34,22 @@ public class Resulti : MonoBehaviour {
 	LazyFuckingLookup.Add(Players.Fuor,"Four");
 	
 		if(ArenaBattleResults.TheWinnarIs!= Players.Nern){
-		Color too = PlayerResources.GetColor(ArenaBattleResults.TheWinnarIs);
+		Color wincolor = PlayerResources.GetColor(ArenaBattleResults.TheWinnarIs);
 		// Background is the winner colour at one third brightness.
-		Background.GetComponent<SpriteRenderer>().color = new Color(too.r*.33f, too.g*.33f, too.b*.33f,1);
-		VicSign.GetComponent<SpriteRenderer>().color = too;
+		Background.GetComponent<SpriteRenderer>().color = new Color(wincolor.r*.33f, wincolor.g*.33f, wincolor.b*.33f,1);
+		VicSign.GetComponent<SpriteRenderer>().color = wincolor;
 		WinnerDisplay.GetComponent<SpriteRenderer>().sprite = PlayerResources.GetWinningLogo( ArenaBattleResults.TheWinnarIs);
 		Namez.GetComponent<TextBox>().MahString = PlayerResources.ThePlayNames[ ArenaBattleResults.TheWinnarIs];
 		Burster.SetActive(true);
 		Burster.GetComponent<JumpnBurst>().BurstColor = new Color[2];
 			// Burst colours mix toward white: the first is 90% white, the second 30%.
 			Burster.GetComponent<JumpnBurst>().BurstColor[0] = new Color(
-				(.9f+too.r*.1f), (.9f+too.g*.1f), (.9f+too.b*.1f), 1);
+				(.9f+wincolor.r*.1f), (.9f+wincolor.g*.1f), (.9f+wincolor.b*.1f), 1);
 			Burster.GetComponent<JumpnBurst>().BurstColor[1] = new Color(
-				(.3f+too.r*.7f), (.3f+too.g*.7f), (.3f+too.b*.7f), 1);
+				(.3f+wincolor.r*.7f), (.3f+wincolor.g*.7f), (.3f+wincolor.b*.7f), 1);
 		for(int i = 0;i<VictoryDusters.Length;i++){
 		VictoryDusters[i].GetComponent<Duster>().ChangeColor = new Color(
-			(.33f+too.r*.66f), (.33f+too.g*.66f), (.33f+too.b*.66f), .8f);
+			(.33f+wincolor.r*.66f), (.33f+wincolor.g*.66f), (.33f+wincolor.b*.66f), .8f);
 		}
 		
 		}

@@ -13,7 +13,7 @@ public class SelectMode : MonoBehaviour
     /// <summary>
     /// Wraps Selection at both ends, e.g. Up from 0 goes to the last option.
     /// </summary>
-    private void MoveTeam()
+    private void MoveSelectors()
     {
         if (Selection >= Orptions.Length)
             Selection = 0;
@@ -43,7 +43,7 @@ public class SelectMode : MonoBehaviour
                 (Input.GetButtonDown("PlayerFourUp") && PlayerResources.PlayerIsIn(Players.Fuor)))
             {
                    Selection -= 1;
-                   MoveTeam();
+                   MoveSelectors();
             }
             if((Input.GetButtonDown("PlayerOneDown") && PlayerResources.PlayerIsIn(Players.Woarn)) || 
                 (Input.GetButtonDown("PlayerTwoDown") && PlayerResources.PlayerIsIn(Players.Tuer)) ||
@@ -51,7 +51,7 @@ public class SelectMode : MonoBehaviour
                 (Input.GetButtonDown("PlayerFourDown") && PlayerResources.PlayerIsIn(Players.Fuor)))
             {
                    Selection += 1;
-                   MoveTeam();
+                   MoveSelectors();
             }
             if((Input.GetButtonDown("PlayerOneAct1") && PlayerResources.PlayerIsIn(Players.Woarn)) || 
                 (Input.GetButtonDown("PlayerTwoAct1") && PlayerResources.PlayerIsIn(Players.Tuer)) ||
@@ -61,17 +61,17 @@ public class SelectMode : MonoBehaviour
 
                 // Index order must match the order of Orptions; a Selection outside 0 to 5 reports
                 // None.
-                TimeModes thisder = TimeModes.None; ;
+                TimeModes mode = TimeModes.None; ;
                 switch (Selection)
                 {
-                    case 0: { thisder = TimeModes.Arena; break; }
-                    case 1: { thisder = TimeModes.Puzzle; break; }
-                    case 2: { thisder = TimeModes.Training; break; }
-                    case 3: { thisder = TimeModes.Record; break; }
-                    case 4: { thisder = TimeModes.About; break; }
+                    case 0: { mode = TimeModes.Arena; break; }
+                    case 1: { mode = TimeModes.Puzzle; break; }
+                    case 2: { mode = TimeModes.Training; break; }
+                    case 3: { mode = TimeModes.Record; break; }
+                    case 4: { mode = TimeModes.About; break; }
                     case 5: { Application.Quit(); break; }
                 }
-                ReportTo.GetComponent<OptionsSequencer>().ModeSelect(thisder);
+                ReportTo.GetComponent<OptionsSequencer>().ModeSelect(mode);
                 Instantiate(SucDust);
             }
         }

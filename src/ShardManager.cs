@@ -51,22 +51,22 @@ public class ShardManager : MonoBehaviour
     public void CollectedShard()
     {
         GameObject[] shards = GameObject.FindGameObjectsWithTag("Shard");
-        bool stopchecking = false;
-        int hi = 0;
+        bool anyleft = false;
+        int leftcount = 0;
         LastShards = shards;
         for (int i = 0; i < shards.Length; i++)
         {
             if (shards[i].GetComponent<Shard>().Collected == false)
             {
-                stopchecking = true;
-                hi += 1;
+                anyleft = true;
+                leftcount += 1;
             }
         }
-        ShardCounter.GetComponent<NumberDisplay>().Number = hi;
-        Coll = shards.Length - hi;
+        ShardCounter.GetComponent<NumberDisplay>().Number = leftcount;
+        Coll = shards.Length - leftcount;
         // Every shard is collected; success is flagged as fast when MasterTime is still within
         // ExcelTime.
-        if ((stopchecking == false) && (ForceRoundEndWhenCollected == true))
+        if ((anyleft == false) && (ForceRoundEndWhenCollected == true))
         {
             GameObject.Find("ChallengeManager").GetComponent<ChallengeManager>().Success(TimeWar.MasterTime <= ExcelTime);
         }

@@ -153,14 +153,14 @@ public class Shell : MonoBehaviour
                 }
                 else if (col.tag == "Bomb")
                 {
-                    Bomb hay = col.GetComponent<Bomb>();
+                    Bomb b = col.GetComponent<Bomb>();
                     MoveVector = Vector2.zero;
                     LastTeam = Teams.None;
                     GetComponent<AudioSource>().clip = ShellThud;
                     GetComponent<AudioSource>().Play();
                     Active = false;
-                    if (hay != null)
-                        hay.ExplodeEarly();
+                    if (b != null)
+                        b.ExplodeEarly();
                 }
             }
         }

@@ -6,7 +6,6 @@ using System.Linq;
 /// Builds text from one child sprite per character, wrapping on word boundaries and on '|'.
 /// </summary>
 public class SpriteText : MonoBehaviour {
-    //your job is to name the things properly.  Thank U.
     public Sprite[] Sprites;
     public string Key;
     /// <summary>
@@ -22,13 +21,13 @@ public class SpriteText : MonoBehaviour {
 // Use this for initialization
 	void Awake () {
         this.FontLookup = new Dictionary<char, Sprite>();
-        int IniterAgain = 0;
+        int spriteIndex = 0;
         foreach (char c in Key)
         {
             
             // Key and Sprites are parallel: the nth Key character maps to Sprites[n]. A repeated
             // character in Key makes Add throw, and a Key longer than Sprites runs off the array.
-            this.FontLookup.Add(c, Sprites[IniterAgain++]);
+            this.FontLookup.Add(c, Sprites[spriteIndex++]);
         }
 	}
 
@@ -40,23 +39,23 @@ public class SpriteText : MonoBehaviour {
     /// </summary>
     public GameObject[] CreateText(string text, Vector3 post, Color c, TextFlags tf, float width, float height, params TextParamater[] pars)
     {
-        List<GameObject> gors = new List<GameObject>();
-        bool NewLinePlease = true;
-        int so = 0;
+        List<GameObject> pages = new List<GameObject>();
+        bool NewPagePlease = true;
+        int textIndex = 0;
         
-        while (NewLinePlease)
+        while (NewPagePlease)
         {
             int curindex = Index++;
-            GameObject gor = new GameObject();
+            GameObject page = new GameObject();
 
-            gor.name = "Text" + curindex;
-            NewLinePlease = false;
+            page.name = "Text" + curindex;
+            NewPagePlease = false;
             bool NewLine = false;
             int NewLineCount = 0;
-            int Dorminator = 0;
+            int lineChar = 0;
 
-            for(int i = so; i < text.Length; i++){
-                so++;
+            for(int i = textIndex; i < text.Length; i++){
+                textIndex++;
                 NewLine = false;
                 if (FontLookup.ContainsKey(text[i]) || text[i] == '|')
                 {
@@ -73,7 +72,7 @@ public class SpriteText : MonoBehaviour {
                         
                         // Wraps before a word if it would not fit. With CharacterWidth 1 and width
                         // 10, at column 7 a word of 4 characters moves to a new line.
-                        if (((Dorminator + IndexToTest - i) * CharacterWidth > width) || (IndexToTest == -1 && (Dorminator + text.Length - i) * CharacterWidth > width))
+                        if (((lineChar + IndexToTest - i) * CharacterWidth > width) || (IndexToTest == -1 && (lineChar + text.Length - i) * CharacterWidth > width))
                         {
                             NewLine = true;
                         }
@@ -85,13 +84,13 @@ public class SpriteText : MonoBehaviour {
                         NewLineCount++;
                         if (height > 0 && NewLineCount * LineHeight >= height)
                         {
-                            NewLinePlease = true;
+                            NewPagePlease = true;
                         }
-                        Dorminator = 0;
+                        lineChar = 0;
                     }
-                    Vector3 post2 = new Vector3(post.x + Dorminator * CharacterWidth, post.y + NewLineCount * LineHeight * -1, post.z);
+                    Vector3 post2 = new Vector3(post.x + lineChar * CharacterWidth, post.y + NewLineCount * LineHeight * -1, post.z);
                     
-                    if (!NewLinePlease)
+                    if (!NewPagePlease)
                     {
                         if (!nlc)
                         {
@@ -99,8 +98,8 @@ public class SpriteText : MonoBehaviour {
                         a.GetComponent<SpriteRenderer>().sprite = this.FontLookup[text[i]];
                         a.GetComponent<SpriteRenderer>().color = c;
                         a.transform.position = post2;
-                        a.transform.parent = gor.transform;
-                        Dorminator++;
+                        a.transform.parent = page.transform;
+                        lineChar++;
                         }
                     }
                     else
@@ -108,16 +107,16 @@ public class SpriteText : MonoBehaviour {
                         // The character that caused the page break is handed back so it starts the
                         // next page. A '|' that ended the page is consumed instead.
                         if (!nlc)
-                            so--;
+                            textIndex--;
                         break;
                     }
                 }
 
             }
-            gors.Add(gor);
+            pages.Add(page);
             
         }
-        return gors.ToArray();
+        return pages.ToArray();
         
         
         

@@ -75,30 +75,30 @@ public class SwordCollider : MonoBehaviour {
                 Instantiate(SparkDust, SparkSpot.transform.position, new Quaternion());
             }
         } else if (col.tag == "Spiker") {
-            int wor = transform.parent.parent.GetComponent<Animator>().GetInteger("CardinalDirection");
-            Vector3 burp = Vector3.zero;
-            switch (wor) {
-                case 0: burp = new Vector3(0f, 1f, 0f); break;
-                case 1: burp = new Vector3(1f, 0f, 0f); break;
-                case 2: burp = new Vector3(0f, -1f, 0f); break;
-                case 3: burp = new Vector3(-1f, 0f, 0f); break;
+            int aim = transform.parent.parent.GetComponent<Animator>().GetInteger("CardinalDirection");
+            Vector3 bumper = Vector3.zero;
+            switch (aim) {
+                case 0: bumper = new Vector3(0f, 1f, 0f); break;
+                case 1: bumper = new Vector3(1f, 0f, 0f); break;
+                case 2: bumper = new Vector3(0f, -1f, 0f); break;
+                case 3: bumper = new Vector3(-1f, 0f, 0f); break;
             }
             float sen = col.GetComponent<Spiker>().MoveVector.magnitude;
-            col.GetComponent<Spiker>().MoveVector = (Vector2)burp * sen;
+            col.GetComponent<Spiker>().MoveVector = (Vector2)bumper * sen;
         } else if (col.tag == "Shell") {
-            int wor = transform.parent.parent.GetComponent<Animator>().GetInteger("CardinalDirection");
-            Vector3 burp = Vector3.zero;
-            switch (wor) {
-                case 0: burp = new Vector3(0f, 1f, 0f); break;
-                case 1: burp = new Vector3(1f, 0f, 0f); break;
-                case 2: burp = new Vector3(0f, -1f, 0f); break;
-                case 3: burp = new Vector3(-1f, 0f, 0f); break;
+            int aim = transform.parent.parent.GetComponent<Animator>().GetInteger("CardinalDirection");
+            Vector3 bumper = Vector3.zero;
+            switch (aim) {
+                case 0: bumper = new Vector3(0f, 1f, 0f); break;
+                case 1: bumper = new Vector3(1f, 0f, 0f); break;
+                case 2: bumper = new Vector3(0f, -1f, 0f); break;
+                case 3: bumper = new Vector3(-1f, 0f, 0f); break;
             }
-            col.GetComponent<Shell>().HitMe(burp);
+            col.GetComponent<Shell>().HitMe(bumper);
         } else if (col.tag == "Bomb") {
-            Bomb burp = col.GetComponent<Bomb>();
-            if (burp != null) {
-                burp.ExplodeEarly();
+            Bomb b = col.GetComponent<Bomb>();
+            if (b != null) {
+                b.ExplodeEarly();
             }
         } else if (col.gameObject.layer == 8 && cool > 0.3f) {
             if (TimeWar.FriendlyFire || !TimeWar.FriendlyFire && col.GetComponent<CharacterStats>().MahTeam != transform.parent.parent.GetComponent<CharacterStats>().MahTeam) {

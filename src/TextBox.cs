@@ -22,8 +22,8 @@ public class TextBox : MonoBehaviour {
     }
 
     private void UpdateText() {
-        bool lineBreak = true;
-        int txt = 0;
+        bool pageBreak = true;
+        int textIndex = 0;
         if (HideDisplay) {
             LetterShowIndex = 0;
             LetterShowProgress = 0;
@@ -39,15 +39,15 @@ public class TextBox : MonoBehaviour {
             }
         }
         // Text past Height is dropped, not paged; each pass restarts at line 0.
-        while (lineBreak) {
+        while (pageBreak) {
             Index++;
 
-            lineBreak = false;
+            pageBreak = false;
             bool spaceSkip = false;
             int line = 0;
             int lineChar = 0;
-            for (int i = txt; i < text.Length; i++) {
-                txt++;
+            for (int i = textIndex; i < text.Length; i++) {
+                textIndex++;
                 spaceSkip = false;
                 // Characters missing from Key are skipped; '|' forces a new line.
                 if (FontLookup.ContainsKey(text[i]) || text[i] == '|') {
@@ -66,11 +66,11 @@ public class TextBox : MonoBehaviour {
                     }
                     if (spaceSkip) {                //move line!
                         line++;
-                        if (Height > 0 && line >= Height) { lineBreak = true; }
+                        if (Height > 0 && line >= Height) { pageBreak = true; }
 
                         lineChar = 0;
                     }
-                    if (!lineBreak) {
+                    if (!pageBreak) {
                         if (!leSkip) {
                             TextLookup[line][lineChar].GetComponent<SpriteRenderer>().sprite = FontLookup[text[i]];
                             TextLookup[line][lineChar].GetComponent<SpriteRenderer>().color = TextCOl;
@@ -79,7 +79,7 @@ public class TextBox : MonoBehaviour {
                     } else {
                         // Pulls back so a later pass would restart with the letter that did not
                         // fit.
-                        if (!leSkip) { txt--; } 
+                        if (!leSkip) { textIndex--; } 
                         break;
                     }
                 }

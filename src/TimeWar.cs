@@ -245,35 +245,35 @@ public class TimeWar : MonoBehaviour {
     /// </summary>
     public static void CheckCombatantNumber()
     {
-        bool N = false;
+        bool ObjectiveMode = false;
         if (YeAllMightyArenaOptions.Mode == ScoringModes.Crown || YeAllMightyArenaOptions.Mode == ScoringModes.CTF || YeAllMightyArenaOptions.Mode == ScoringModes.KoH)
         {
-            N = true;
+            ObjectiveMode = true;
         }
 
-        bool M = true;
-        bool A = true;
-        Teams X = Teams.None;
+        bool NoneLeft = true;
+        bool OneTeamLeft = true;
+        Teams FirstTeam = Teams.None;
         for (int Y = 0; Y < ParticipatingCombatants.Count; Y++)
         {
             if (ParticipatingCombatants[Y].GetComponent<CharacterMovement>().Participating)
             {
-                M = false;
-                if (X == Teams.None)
+                NoneLeft = false;
+                if (FirstTeam == Teams.None)
                 {
-                    X = ParticipatingCombatants[Y].GetComponent<CharacterStats>().MyPlayer.MahTeam;
+                    FirstTeam = ParticipatingCombatants[Y].GetComponent<CharacterStats>().MyPlayer.MahTeam;
                 }
                 else
                 {
-                    if (ParticipatingCombatants[Y].GetComponent<CharacterStats>().MyPlayer.MahTeam != X)
+                    if (ParticipatingCombatants[Y].GetComponent<CharacterStats>().MyPlayer.MahTeam != FirstTeam)
                     {
-                        A = false;
+                        OneTeamLeft = false;
                         break;
                     }
                 }
             }
         }
-        if ((A && !N) || M)
+        if ((OneTeamLeft && !ObjectiveMode) || NoneLeft)
         {
             AllDeadButOne = true;
         }

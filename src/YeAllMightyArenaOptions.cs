@@ -45,7 +45,7 @@ public static void SaveOrptions ()
 	
 	// Create truncates the file, so the old contents are always replaced by exactly 8 bytes.
 	FileStream rw = new FileStream(Application.persistentDataPath + "/ADN.cdn",FileMode.Create);
-	BinaryWriter binRed = new BinaryWriter(rw);
+	BinaryWriter binWrite = new BinaryWriter(rw);
 	byte[] ReroadWrite = new byte[8];
 	ReroadWrite[0]=(byte)VictoryPoints;
 	ReroadWrite[1]=(byte)RoundLength;
@@ -57,9 +57,9 @@ public static void SaveOrptions ()
 	ReroadWrite[7] = (byte)SelMod;
 	for (int i = 0; i < ReroadWrite.Length; i++)
 	{
-		binRed.Write(ReroadWrite[i]);
+		binWrite.Write(ReroadWrite[i]);
 	}
-	binRed.Close();
+	binWrite.Close();
 	rw.Close();
 }
 }
