@@ -118,7 +118,7 @@ public float Width = .4f;
 	}}
 	else
 	{
-	// Digit index 0 is the ones place, presumably the rightmost digit, so moving right lowers the
+	// Digit index 0 is the ones place, the rightmost digit, so moving right lowers the
 	// index. List options step the opposite way.
 	if (Op == ArenaOptionType.Number)
 	{

@@ -76,7 +76,7 @@ public class Chandler : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Presumably called from the fall animation. Hurts every layer-8 collider within 0.1 units; if
+    /// Called from the fall animation. Hurts every layer-8 collider within 0.1 units; if
     /// the track's current owner is crushed, the chandelier calms down and the track resets.
     /// </summary>
     public void Squish()

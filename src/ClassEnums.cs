@@ -49,11 +49,11 @@ public enum CharacterClass
 	Knight = 3,
 }
 
+/// <summary>
+/// Values are single bits, so directions can be combined as flags.
+/// </summary>
 public enum Directional
 {
-	/// <summary>
-	/// Values are single bits, so directions can be combined as flags.
-	/// </summary>
 	None = 0,                                   // If i could think of another potentially useful direction I would put that in as well, honestly a True 9-Way directional , whoop.  :P
 	North = 1,
 	NorthWest = 2,

@@ -12,7 +12,8 @@ public class FlagResponse : MonoBehaviour {
 			CanBePickedUp F = GetComponent<CanBePickedUp>();
 			CanBePickedUp P = col.gameObject.GetComponent<CanBePickedUp>();
 			// Scores only while this flag sits at home unowned and the other flag is carried;
-			// NoScore on the carried flag stops repeat scoring across OnTriggerStay2D frames.
+			// P.Reset then sends the carried flag home, and its NoScore, cleared in its next
+			// Update, keeps it from scoring as a home flag before then.
 			if (!F.owned && P.owned && !F.NoScore){
 				//SCORE AYYY
 				//I wonder how they did it

@@ -144,8 +144,8 @@ public class SpinedEye : MonoBehaviour {
     }
 
     /// <summary>
-    /// Chooses the next direction: first the turn listed first, then the opposite turn, and
-    /// reverses only when both sides are blocked.
+    /// Chooses the next direction: first the left turn, then the right turn, and reverses only
+    /// when both sides are blocked.
     /// </summary>
     private int SwitchDirection()
     {
@@ -191,8 +191,7 @@ public class SpinedEye : MonoBehaviour {
 
 
     /// <summary>
-    /// Applies the turn. The name suggests it is called from the animation after the Collide
-    /// trigger.
+    /// Applies the turn; the animation calls it after the Collide trigger.
     /// </summary>
     public void Switcher()
     {

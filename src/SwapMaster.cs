@@ -81,7 +81,7 @@ public class SwapMaster : MonoBehaviour {
     
     public void IveBeenHit(GameObject Imme)
     {
-        // With 5 sprites, the swap shows frames 4 to 1, then switches after about 5 ×
+        // With 5 sprites, the swap shows frames 4 to 1, then switches after about 4 ×
         // SpriteStageLength.
         this.SpriteIndex = this.SwapSprites.Length - 1;
         this.GetComponent<AudioSource>().Play();

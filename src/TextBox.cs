@@ -38,7 +38,8 @@ public class TextBox : MonoBehaviour {
                 Texters[i].SetActive(false);
             }
         }
-        // Text past Height is dropped, not paged; each pass restarts at line 0.
+        // Text past Height is not dropped: each pass restarts at line 0 and writes the rest over
+        // the earlier letters.
         while (pageBreak) {
             Index++;
 
@@ -77,8 +78,7 @@ public class TextBox : MonoBehaviour {
                             lineChar++;
                         }
                     } else {
-                        // Pulls back so a later pass would restart with the letter that did not
-                        // fit.
+                        // Pulls back so the next pass restarts with the letter that did not fit.
                         if (!leSkip) { textIndex--; } 
                         break;
                     }
