@@ -44,7 +44,7 @@ public class LostSoul : MonoBehaviour {
 			}
 			StartAction--;
 			if (StartAction >= 0 && StartAction < CC.ThaScript.Count - 1) {
-				Des = CC.ThaScript [StartAction].pos;;
+				Des = CC.ThaScript [StartAction].pos;
 				DepartTime = Time.timeSinceLevelLoad;
 				// The leg takes 55% of the recorded gap between the two events, e.g. a 2 second
 				// gap is crossed in 1.1 seconds.
@@ -93,14 +93,14 @@ public class LostSoul : MonoBehaviour {
 			if(GoalTime > 0){
 				// Linear blend; fptime is not clamped, so it can briefly overshoot Des before the
 				// next leg starts.
-				transform.position = Des * (fptime/GoalTime) + Cur * ((1) - (fptime/GoalTime));
+				transform.position = Des * (fptime/GoalTime) + Cur * (1 - (fptime/GoalTime));
 						}
 			if (Forward) {
 					// Scoring or death switches from following forward to rewinding from the
 					// current event.
 					if (CM.ScoredThisRound || CS.Deceased) {
 							Forward = false;
-							StartAction = CC.ScriptIndex - (1);
+							StartAction = CC.ScriptIndex - 1;
 						}
 					if (StartAction != CC.ScriptIndex) {
 							MoveIndexForward ();

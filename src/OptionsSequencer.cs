@@ -5,9 +5,6 @@ public class OptionsSequencer : MonoBehaviour {
     public GameObject[] ZaPlayers;
 
 
-    public OptionsSequencer()
-    {
-    }
     void Awake()
     {
         // Restores the last chosen mode so the menu animator reopens on the same screen.

@@ -15,11 +15,6 @@ public class PauseManager : MonoBehaviour {
     private int Selection = 0;
     private float backcool = 0;
 
-	public PauseManager () 
-    {
-	
-	}
-
     /// <summary>
     /// A "TimeWar" object marks an arena match; otherwise the ChallengeManager is used. The arena
     /// starts with the menu hidden but does not resume the round, whereas a challenge calls

@@ -104,7 +104,7 @@ public class PointNavigator : MonoBehaviour
 		// (starboard); exactly 0 sets neither flag.
 		if (Mathf.Abs (rotdiff) > 5)
 		{
-			if(wer < -0)
+			if(wer < 0)
 			{
 				BT.Starboard = true;
 				BT.Port = false;

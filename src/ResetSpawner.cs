@@ -14,9 +14,6 @@ public class ResetSpawner : MonoBehaviour {
 				if(c!= null){
 					c.DestroyTrackerToo();
 				}
-				SpinedEye s = instance.GetComponent<SpinedEye>();
-				if(s!= null){
-				}
 				Destroy (instance);
 		}
 		instance = Instantiate (TemplateObjie, transform.position, transform.rotation) as GameObject;

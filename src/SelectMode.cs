@@ -61,7 +61,7 @@ public class SelectMode : MonoBehaviour
 
                 // Index order must match the order of Orptions; a Selection outside 0 to 5 reports
                 // None.
-                TimeModes mode = TimeModes.None; ;
+                TimeModes mode = TimeModes.None;
                 switch (Selection)
                 {
                     case 0: { mode = TimeModes.Arena; break; }

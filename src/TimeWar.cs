@@ -10,7 +10,7 @@ public class TimeWar : MonoBehaviour {
 
     public static bool IsInvincible;
     public static float PauseLength;
-    private System.Collections.Generic.List<RoundResults> RR;
+    private List<RoundResults> RR;
 
     private int InvolvedPlayers;
 
@@ -23,7 +23,7 @@ public class TimeWar : MonoBehaviour {
 
 
 
-    public static System.Collections.Generic.List<GameObject> Pickups;
+    public static List<GameObject> Pickups;
     public static int Round;
     public static List<GameObject> ParticipatingCombatants;
 
