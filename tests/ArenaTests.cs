@@ -2,7 +2,7 @@ using Xunit;
 using static Play;
 
 /// <summary>
-/// Jobs 9 to 18, arena matches and the results, from the start command's input scripts (menu, arena
+/// Arena matches and the results, from the start command's input scripts (menu, arena
 /// options, Go, rounds, results, back); and the two slips of TimeWar and the one of CanBePickedUp.
 /// </summary>
 public class ArenaTests

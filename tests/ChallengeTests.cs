@@ -3,7 +3,7 @@ using System.IO;
 using Xunit;
 using static Play;
 
-/// <summary>Jobs 32 to 39, the challenges and training, from the start command's input scripts; and five slips.</summary>
+/// <summary>The challenges and training, from the start command's input scripts; and five slips.</summary>
 public class ChallengeTests
 {
 	/// <summary>A game whose earlier starts succeeded at these challenges, saved as the game saves them.</summary>

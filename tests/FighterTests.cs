@@ -4,13 +4,13 @@ using Xunit;
 using static Play;
 
 /// <summary>
-/// Jobs 19 to 21, each fighter's actions in an arena, from the start command's input scripts; and
+/// Each fighter's actions in an arena, from the start command's input scripts; and
 /// the two slips of CharacterMovement and those of KnightCode and Bomb.
 /// </summary>
 public class FighterTests
 {
 	/// <summary>
-	/// Also quick pick (job 10): the selection lasts 3.5 seconds; and (KnightCode) a second full
+	/// Also quick pick: the selection lasts 3.5 seconds; and (KnightCode) a second full
 	/// charge in the round lasts as the first did.
 	/// </summary>
 	[Fact]

@@ -1,7 +1,7 @@
 using Xunit;
 using static Play;
 
-/// <summary>Job 1, the intro, from the start command's input scripts.</summary>
+/// <summary>The intro, from the start command's input scripts.</summary>
 public class IntroTests
 {
 	[Fact]

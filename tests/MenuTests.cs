@@ -2,7 +2,7 @@ using System.IO;
 using Xunit;
 using static Play;
 
-/// <summary>Jobs 2 to 8, the menu, from the start command's input scripts; and its four slips.</summary>
+/// <summary>The menu, from the start command's input scripts; and its four slips.</summary>
 public class MenuTests
 {
 	/// <summary>(TeamChooser.RelinquishColorChoice) a seat that leaves and joins again on a colour taken meanwhile moves off it.</summary>

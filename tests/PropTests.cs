@@ -4,14 +4,14 @@ using Xunit;
 using static Play;
 
 /// <summary>
-/// Jobs 22 to 31, the stage props in the arenas, from the start command's input scripts (the
+/// The stage props in the arenas, from the start command's input scripts (the
 /// courtyard's and the crypt's also catch the slips of StoneDoor, FloorButton, RotateActivate and
-/// SpinedEye.FixedUpdate); job 40, the calls no script makes, and the slips of PathDrawrer.
+/// SpinedEye.FixedUpdate); the calls no script makes, and the slips of PathDrawrer.
 /// </summary>
 public class PropTests
 {
 	/// <summary>
-	/// Jobs 22, 27 and 31; (StoneDoor.GoAwayNow) back on the button before the door returns, it
+	/// The courtyard's props; (StoneDoor.GoAwayNow) back on the button before the door returns, it
 	/// stays open till two seconds after the next step off; the wall is whole again in round 2;
 	/// (FloorButton) one of two on the button steps off, and it stays down.
 	/// </summary>
@@ -29,7 +29,7 @@ public class PropTests
 	}
 
 	/// <summary>
-	/// Jobs 23, 29 and the flying spike of 24; gates and panel are back in round 2, where the
+	/// The moat's gates, panel and flying spike; gates and panel are back in round 2, where the
 	/// ghosts do it all again.
 	/// </summary>
 	[Fact]
@@ -42,7 +42,7 @@ public class PropTests
 			"25.73 fighter Knight Purple #3 (ghost): killed", "26.93 fighter Builder Blue #2 (ghost): killed");
 	}
 
-	/// <summary>Jobs 28 and the shell of 24; orb, warp, shell and spike are as they were in round 2.</summary>
+	/// <summary>The moat's hit orb, warp and shell; orb, warp, shell and spike are as they were in round 2.</summary>
 	[Fact]
 	public void AShotOrbOpensTheWarpForItsTeamAndAKnockedShellKills()
 	{
@@ -51,7 +51,10 @@ public class PropTests
 			"13.68 fighter Mage Blue #0: killed", "27.30 spike: left", "27.30 shell: resting at 0.55", "27.30 orb: None, warp shut", "round: 2 Battle");
 	}
 
-	/// <summary>Jobs 25, 26 and 30; in round 2 all three are made anew and the ghosts meet the same ends.</summary>
+	/// <summary>
+	/// The crypt's mine, spined eye and chandelier; in round 2 all three are made anew and the
+	/// ghosts meet the same ends.
+	/// </summary>
 	[Fact]
 	public void AMineTripsTheEyeGoesRoundItsWallsAndTheChandelierFallsOnItsCarrier()
 	{
@@ -64,10 +67,10 @@ public class PropTests
 	}
 
 	/// <summary>
-	/// Job 40, in the moat: the sign's font writes a text in pages of two lines, and the path
-	/// preview traced South from the top lane crosses the moat and turns back at its bank with a
-	/// flashing marker, as it is over water; (PathDrawrer.TracePath) a new trace hides the old
-	/// markers.
+	/// In the moat, the calls no script makes: the sign's font writes a text in pages of two
+	/// lines, and the path preview traced South from the top lane crosses the moat and turns back
+	/// at its bank with a flashing marker, as it is over water; (PathDrawrer.TracePath) a new trace
+	/// hides the old markers.
 	/// </summary>
 	[Fact]
 	public void TheSignWritesPagedTextAndThePathPreviewTurnsBackAtTheBankOverWater()
